@@ -1,6 +1,5 @@
 using ZalteVex.DataManager;
 using ZalteVex.Framework;
-using ZalteVex.Zenvarel.DAO;
 using ZalteVex.Zenvarel.Entity;
 using ZalteVex.Zenvarel.Service;
 using ZalteVex.Utility;

@@ -4,7 +4,6 @@ using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ZalteVex.ADF.BaseClasses;
 using ZalteVex.Framework;
-using ZalteVex.Zenvarel.Model;
 using ZalteVex.Zenvarel.Properties;
 using ZalteVex.SystemUI;
 

@@ -39,7 +39,7 @@ namespace ZalteVex.Zenvarel
                 // A 12-degree box centred on the report; with MinimumPixels 1024 the placemark is
                 // shown only once that box spans at least 1024 pixels on screen, and MaximumPixels
                 // -1 sets no upper limit.
-                placemark.Region = new Region()
+                placemark.Region = new SharpKml.Dom.Region()
                         {
                             LatLonAltBox = new LatLonAltBox
                             {

@@ -1,4 +1,5 @@
 using ZalteVex.Utility;
+using ZalteVex.Zenvarel.Utility;
 using System.Collections.Generic;
 
 namespace ZalteVex.Zenvarel

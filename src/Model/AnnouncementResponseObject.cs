@@ -1,3 +1,4 @@
+using ZalteVex.Zenvarel.Entity;
 namespace ZalteVex.Zenvarel.Model
 {
     /// <summary>

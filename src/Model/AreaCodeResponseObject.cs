@@ -1,3 +1,4 @@
+using ZalteVex.Zenvarel.Entity;
 using System.Collections.Generic;
 
 namespace ZalteVex.Zenvarel.Model

@@ -1,4 +1,5 @@
 using ZalteVex.DataManager;
+using ZalteVex.Zenvarel.Utility;
 using System;
 using System.Threading;
 

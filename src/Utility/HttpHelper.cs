@@ -1,5 +1,7 @@
 using ZalteVex.DataManager;
 using System;
+using System.Collections.Generic;
+using System.Linq;
 using System.IO;
 using System.Net;
 using System.Text;
@@ -19,6 +21,14 @@ namespace ZalteVex.Zenvarel.Utility {
         /// <returns></returns>
 
         public static string HttpPost (string postData, string url, out bool iss) {
+            var user = GlobeHelper.Instance.User;
+            return HttpPost(postData, url, out iss, user?.account, user?.pac);
+        }
+
+        /// <summary>
+        /// Http POST请求，以指定账号和行政区划代码发送
+        /// </summary>
+        public static string HttpPost (string postData, string url, out bool iss, string account, string areaCode) {
             iss = false;
             // postData must not be null; ToString on it would throw before any request is made.
             byte[] buffer = Encoding.UTF8.GetBytes(postData.ToString());
@@ -29,11 +39,7 @@ namespace ZalteVex.Zenvarel.Utility {
             // Assigning request.Headers replaces the whole collection, so all custom headers are
             // gathered first and assigned once.
             Header.Add("Device-Type", "2");
-            // Account headers are sent only when a user is logged in.
-            if (GlobeHelper.Instance.User != null) {
-                Header.Add("account", GlobeHelper.Instance.User.account);
-                Header.Add("areaCode", GlobeHelper.Instance.User.pac);
-            }
+            AddUserHeaders(Header, account, areaCode);
 
             Header.Add("deviceCode", "2");//车机hlt=1  手机hlt=2
             Header.Add("Api-Version", "1.0");
@@ -71,14 +77,22 @@ namespace ZalteVex.Zenvarel.Utility {
         /// <param name="iss">请求是否成功</param>
         /// <returns></returns>
         public static string HttpUploadFile (string path, string url, out bool iss) {
+            var user = GlobeHelper.Instance.User;
+            return Uploadfile(path, url, out iss, user?.account, user?.pac);
+        }
+
+        /// <summary>
+        /// 上传文件，以指定账号和行政区划代码发送
+        /// </summary>
+        public static string Uploadfile (string path, string url, out bool iss, string account, string areaCode) {
             iss = false;
-            // The whole file is loaded into memory; a missing file throws here, outside the try
-            // blocks, instead of setting iss.
-            System.IO.FileStream files = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read);
-            byte[] bytes = new byte[files.Length];
-            // A single Read call is trusted to fill the buffer.
-            files.Read(bytes, 0, bytes.Length);
-            files.Close();
+            // The whole file is loaded into memory.
+            byte[] bytes;
+            try {
+                bytes = File.ReadAllBytes(path);
+            } catch (Exception ex) {
+                return ex.Message;
+            }
             string fileName = System.IO.Path.GetFileName(path);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Proxy = null;
@@ -89,6 +103,7 @@ namespace ZalteVex.Zenvarel.Utility {
             WebHeaderCollection Header = new WebHeaderCollection();
             // The file name travels in a header, not in a multipart body.
             Header.Add("fileName", fileName);
+            AddUserHeaders(Header, account, areaCode);
             request.Headers = Header;
 
             request.ContentLength = bytes.Length;
@@ -118,13 +133,24 @@ namespace ZalteVex.Zenvarel.Utility {
         /// <param name="iss">请求是否成功</param>
         /// <returns></returns>
         public static string HttpGet (string url, out bool iss) {
+            var user = GlobeHelper.Instance.User;
+            return HttpGet(url, out iss, user?.account, user?.pac, null);
+        }
+
+        /// <summary>
+        /// Http GET请求，以指定账号和行政区划代码发送；parameters 拼接为查询字符串（可为 null）
+        /// </summary>
+        public static string HttpGet (string url, out bool iss, string account, string areaCode, Dictionary<string, object> parameters) {
             iss = false;
+            if (parameters != null && parameters.Count > 0)
+                url += (url.Contains("?") ? "&" : "?") + string.Join("&", parameters.Select(p => p.Key + "=" + Uri.EscapeDataString(Convert.ToString(p.Value))));
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Proxy = null;
             var Header = new WebHeaderCollection();
             request.Method = "GET";
             // GET identifies as device type 4, while POST sends 2.
             Header.Add("Device-Type", "4");
+            AddUserHeaders(Header, account, areaCode);
             Header.Add("Api-Version", "1.0");
             request.Headers = Header;
             // A body-less GET still declares a JSON content type.
@@ -141,6 +167,12 @@ namespace ZalteVex.Zenvarel.Utility {
 
                 return ex.Message;
             }
+        }
+
+        // Account headers are sent only when an account is given (a user is logged in).
+        private static void AddUserHeaders (WebHeaderCollection header, string account, string areaCode) {
+            if (account != null) header.Add("account", account);
+            if (areaCode != null) header.Add("areaCode", areaCode);
         }
     }
 }

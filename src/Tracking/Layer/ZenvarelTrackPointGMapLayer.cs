@@ -4,7 +4,6 @@ using ZalteVex.Geomtry;
 using ZalteVex.Geomtry.ShapeExt;
 using ZalteVex.Zenvarel.Entity;
 using ZalteVex.Zenvarel.Service;
-using ZalteVex.Zenvarel.Service.Client;
 using ZalteVex.Zenvarel.Tracking.Layer;
 using ZalteVex.Zenvarel.Utility;
 using ZalteVex.Utility;

@@ -1,7 +1,6 @@
 using ZalteVex.Carto;
 using ZalteVex.Zenvarel.Entity;
 using ZalteVex.Zenvarel.Service;
-using ZalteVex.Zenvarel.Service.Client;
 using ZalteVex.Zenvarel.Tracking.Layer;
 using ZalteVex.Zenvarel.Utility;
 using ZalteVex.Geomtry.ShapeExt;
