@@ -86,13 +86,13 @@ namespace ZalteVex.Zenvarel.Utility {
         /// </summary>
         public static string Uploadfile (string path, string url, out bool iss, string account, string areaCode) {
             iss = false;
-            // The whole file is loaded into memory.
-            byte[] bytes;
-            try {
-                bytes = File.ReadAllBytes(path);
-            } catch (Exception ex) {
-                return ex.Message;
-            }
+            // The whole file is loaded into memory; a missing file throws here, outside the try
+            // blocks, instead of setting iss.
+            System.IO.FileStream files = new System.IO.FileStream(path, System.IO.FileMode.Open, System.IO.FileAccess.Read);
+            byte[] bytes = new byte[files.Length];
+            // A single Read call is trusted to fill the buffer.
+            files.Read(bytes, 0, bytes.Length);
+            files.Close();
             string fileName = System.IO.Path.GetFileName(path);
             HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
             request.Proxy = null;
