@@ -50,7 +50,7 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         public void AddTitle(string text, float size)
         {
-            Paragraph p = new Paragraph(text, new Font(m_BaseFont, size, Font.BOLD));
+            Paragraph p = new Paragraph(Text(text, new Font(m_BaseFont, size, Font.BOLD)));
             p.Alignment = Element.ALIGN_CENTER;
             p.SpacingAfter = size;
             m_Document.Add(p);
@@ -61,7 +61,18 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         public void AddParagraph(string text, float size)
         {
-            m_Document.Add(new Paragraph(text, size > 0 ? new Font(m_BaseFont, size) : m_Font));
+            m_Document.Add(new Paragraph(Text(text, size > 0 ? new Font(m_BaseFont, size) : m_Font)));
+        }
+
+        /// <summary>
+        /// 基础字体缺少的字符(如仅含汉字的字体中的数字、字母)用内置 Helvetica 显示
+        /// </summary>
+        private static Phrase Text(string text, Font font)
+        {
+            FontSelector selector = new FontSelector();
+            selector.AddFont(font);
+            selector.AddFont(new Font(Font.HELVETICA, font.Size, font.Style));
+            return selector.Process(text);
         }
 
         /// <summary>

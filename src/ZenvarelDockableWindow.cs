@@ -665,7 +665,7 @@ namespace ZalteVex.Zenvarel
                                 var path = AvatarImageHelper.GetAvatarPath(m_AvatarDir, avatarName);
                                 if (!string.IsNullOrEmpty(path) && File.Exists(path))
                                 {
-                                    var path2 = Path.GetDirectoryName(path) + @"\" + Path.GetFileNameWithoutExtension(path).Substring(0, Path.GetFileNameWithoutExtension(path).Length - 1) + "2" + Path.GetExtension(path);
+                                    var path2 = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path).Substring(0, Path.GetFileNameWithoutExtension(path).Length - 1) + "2" + Path.GetExtension(path));
                                     if (File.Exists(path))
                                     {
                                         Image img = Image.FromFile(path);
@@ -1090,7 +1090,7 @@ namespace ZalteVex.Zenvarel
                                 // character of the file name is replaced by "2". For example,
                                 // "u01.png" gives "u02.png". The on-line picture goes under
                                 // onLineImageKey and the off-line one under offLineImageKey.
-                                var path2 = Path.GetDirectoryName(path) + @"\" + Path.GetFileNameWithoutExtension(path).Substring(0, Path.GetFileNameWithoutExtension(path).Length - 1) + "2" + Path.GetExtension(path);
+                                var path2 = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path).Substring(0, Path.GetFileNameWithoutExtension(path).Length - 1) + "2" + Path.GetExtension(path));
                                 if (File.Exists(path))
                                 {
                                     Image img = Image.FromFile(path);

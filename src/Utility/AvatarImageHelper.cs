@@ -14,10 +14,11 @@ namespace ZalteVex.Zenvarel.Utility
     {
         /// <summary>
         /// 头像只下载一次，存为 avatarDir 下的 名称_1.扩展名（在线），并生成灰色的 名称_2.扩展名（离线）；
-        /// 返回 _1 文件路径，失败返回 ""
+        /// 返回 _1 文件的完整路径（已规范分隔符，可直接 Image.FromFile），失败返回 ""
         /// </summary>
         public static string GetAvatarPath(string avatarDir, string avatarName)
         {
+            avatarDir = Path.GetFullPath(avatarDir);
             var name = Path.GetFileNameWithoutExtension(avatarName);
             var ext = Path.GetExtension(avatarName);
             var onLinePath = Path.Combine(avatarDir, name + "_1" + ext);

@@ -62,6 +62,7 @@ namespace ZalteVex.Zenvarel.Utility {
                 var httpResponse = (HttpWebResponse)request.GetResponse();
                 var streamReader = new System.IO.StreamReader(httpResponse.GetResponseStream(), System.Text.Encoding.UTF8);
                 var responseMessage = streamReader.ReadToEnd();
+                httpResponse.Close();
                 iss = true;
                 return responseMessage;
             } catch (Exception ex) {
@@ -119,6 +120,7 @@ namespace ZalteVex.Zenvarel.Utility {
                 HttpWebResponse loresponse = (HttpWebResponse)request.GetResponse();
                 System.IO.StreamReader loSr = new System.IO.StreamReader(loresponse.GetResponseStream(), System.Text.Encoding.UTF8);
                 string ResponseString = loSr.ReadToEnd();
+                loresponse.Close();
                 iss = true;
                 return ResponseString;
             } catch (Exception ex) {
