@@ -106,7 +106,7 @@ namespace ZalteVex.Zenvarel
             this.cmbIsFight.FormattingEnabled = true;
             this.cmbIsFight.Items.AddRange(new object[] {
             "尽快组织扑救",
-            "已扑灭",
+            "已扑救",
             "无需扑救"});
             this.cmbIsFight.Location = new System.Drawing.Point(84, 104);
             this.cmbIsFight.Name = "cmbIsFight";
