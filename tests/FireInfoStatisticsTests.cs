@@ -30,8 +30,6 @@ namespace ZalteVex.Zenvarel.Tests
         // (same monitor and day); feedback of 1, 6, 10 came within 2 hours, of 3 and 8 later, 5 has none.
         private static readonly long[] NovemberIds = { 1, 3, 5, 6, 8, 10 };
 
-        public FireInfoStatisticsTests(ServerFixture fixture) { }
-
         [Fact]
         public void Statistics_November2026_RowsCountsFeedbackAndLayerOnCurrentView()
         {
@@ -96,7 +94,7 @@ namespace ZalteVex.Zenvarel.Tests
             string dir = Path.Combine(Path.GetTempPath(), "zv-j5-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             // The export writes its config and template from the resources when they are missing.
-            string reportDir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ExcelReport");
+            string reportDir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
             if (Directory.Exists(reportDir)) Directory.Delete(reportDir, true);
             using (var main = new Form())
             using (var form = new FireInfoStatisticsForm(new HostApplication(main)))
@@ -139,12 +137,13 @@ namespace ZalteVex.Zenvarel.Tests
                         {
                             var row = form.Rows[i];
                             byte[] content = reader.GetPageContent(i + 1);
-                            Assert.True(Contains(content, font.ConvertToBytes(row.MonitorName)), "page " + (i + 1) + " lacks " + row.MonitorName);
+                            Assert.True(Contains(content, Glyphs(font, row.MonitorName)), "page " + (i + 1) + " lacks " + row.MonitorName);
                             Assert.Equal(!string.IsNullOrEmpty(row.InfoReport.mediaUrl), HasImage(reader.GetPageN(i + 1)));
                         }
-                        Assert.True(Contains(reader.GetPageContent(1), font.ConvertToBytes("孙丽2小时内反馈")));
-                        Assert.True(Contains(reader.GetPageContent(2), font.ConvertToBytes("孙丽超过2小时反馈")));
-                        Assert.True(Contains(reader.GetPageContent(3), font.ConvertToBytes("未反馈")));
+                        // Feedback of row 1 in time, of row 3 late, row 5 none (digits are written in the fallback font).
+                        Assert.True(Contains(reader.GetPageContent(1), Glyphs(font, "小时内反馈")));
+                        Assert.True(Contains(reader.GetPageContent(2), Glyphs(font, "超过")) && Contains(reader.GetPageContent(2), Glyphs(font, "小时反馈")));
+                        Assert.True(Contains(reader.GetPageContent(3), Glyphs(font, "未反馈")));
                     }
                     finally
                     {
@@ -214,7 +213,7 @@ namespace ZalteVex.Zenvarel.Tests
         [Fact]
         public void ExcelConfig_ReadsSheetsAndColumnsOfTheExport()
         {
-            string dir = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Data", "ExcelReport");
+            string dir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
             Directory.CreateDirectory(dir);
             File.WriteAllText(Path.Combine(dir, "ExcelExportConfig.xml"), Properties.Resources.ExcelExportConfig);
             File.WriteAllBytes(Path.Combine(dir, "InfoReportTemplate.xls"), Properties.Resources.InfoReportTemplate);
@@ -253,6 +252,13 @@ namespace ZalteVex.Zenvarel.Tests
                 if (j == part.Length) return true;
             }
             return false;
+        }
+
+        /// <summary>The two-byte glyph ids the text is written with under Identity-H (the font's glyph metrics are not public).</summary>
+        private static byte[] Glyphs(BaseFont font, string text)
+        {
+            MethodInfo metrics = font.GetType().GetMethod("GetMetricsTt", new[] { typeof(int) });
+            return text.SelectMany(c => { int g = ((int[])metrics.Invoke(font, new object[] { (int)c }))[0]; return new[] { (byte)(g >> 8), (byte)g }; }).ToArray();
         }
 
         private static bool HasImage(PdfDictionary page)

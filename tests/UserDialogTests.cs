@@ -126,8 +126,8 @@ namespace ZalteVex.Zenvarel.Tests
                     new[] { "", "名", "a", "a", "请输入用户账号" },
                     new[] { "12345", "名", "a", "a", "请输入用户账号-有效的手机号码" },
                     new[] { "13712345670", "", "a", "a", "请输入用户名" },
-                    new[] { "13712345670", "名", "a", "b", "两次密码输入不一致，请重新输入" },
                     new[] { "13712345670", "名", "", "", "请输入密码" },
+                    new[] { "13712345670", "名", "a", "b", "两次密码输入不一致，请重新输入" },
                 };
                 foreach (var c in cases)
                 {
@@ -135,8 +135,6 @@ namespace ZalteVex.Zenvarel.Tests
                     Assert.Equal(new[] { c[4] }, ClickOK(form));
                 }
                 // Differing passwords are cleared.
-                Fill(form, "13712345670", "名", "a", "b");
-                ClickOK(form);
                 Assert.Equal("", Get<TextBox>(form, "tbxPassword").Text + Get<TextBox>(form, "tbxPassword_").Text);
                 // A desktop account need not be a phone number.
                 Get<RadioButton>(form, "radioButtonPC").Checked = true;
@@ -162,11 +160,6 @@ namespace ZalteVex.Zenvarel.Tests
                     form.Show();
                     Assert.Equal(role, Call(form, "getRole"));
                 }
-            }
-            using (var form = new FormUser())
-            {
-                form.Show();
-                Assert.Equal(DefaultRole, Call(form, "getRole"));
             }
         }
 

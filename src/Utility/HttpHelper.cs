@@ -78,8 +78,7 @@ namespace ZalteVex.Zenvarel.Utility {
         /// <param name="iss">请求是否成功</param>
         /// <returns></returns>
         public static string HttpUploadFile (string path, string url, out bool iss) {
-            var user = GlobeHelper.Instance.User;
-            return Uploadfile(path, url, out iss, user?.account, user?.pac);
+            return Uploadfile(path, url, out iss, null, null);
         }
 
         /// <summary>
@@ -135,8 +134,7 @@ namespace ZalteVex.Zenvarel.Utility {
         /// <param name="iss">请求是否成功</param>
         /// <returns></returns>
         public static string HttpGet (string url, out bool iss) {
-            var user = GlobeHelper.Instance.User;
-            return HttpGet(url, out iss, user?.account, user?.pac, null);
+            return HttpGet(url, out iss, null, null, null);
         }
 
         /// <summary>

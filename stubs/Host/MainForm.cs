@@ -163,15 +163,15 @@ namespace ZalteVex.Host
             return UserService.Users.LastOrDefault();
         }
 
-        /// <summary>A sample mobile user (ranger) built by reflection: the host has no compile-time reference to the plug-in.</summary>
+        /// <summary>A ranger of the server data set (mobile user) built by reflection: the host has no compile-time reference to the plug-in.</summary>
         private object SampleRanger()
         {
             var type = m_plugin == null ? null : m_plugin.GetType("ZalteVex.Zenvarel.Model.User");
             if (type == null) return null;
             var values = new Dictionary<string, object>
             {
-                { "account", "13800000001" }, { "realName", "护林员示例" }, { "areaCode", GlobeHelper.Instance.User.pac },
-                { "userType", -1 }, { "level", 1 }, { "fireRole", 1 }, { "sex", 1 }
+                { "account", "13912345678" }, { "realName", "赵磊" }, { "areaCode", "510302001" },
+                { "userType", -1 }, { "level", 2 }, { "fireRole", 1 }, { "sex", 1 }
             };
             var user = Activator.CreateInstance(type);
             foreach (var kv in values)

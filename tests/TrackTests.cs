@@ -1,0 +1,224 @@
+using System;
+using System.Collections.Generic;
+using System.Collections.Specialized;
+using System.Configuration;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ForestRanger.Controls;
+using SharpKml.Dom;
+using Xunit;
+using ZalteVex.Framework;
+using ZalteVex.Zenvarel.Entity;
+using ZalteVex.Zenvarel.Utility;
+using static ZalteVex.Zenvarel.Tests.RangerWindowTests;
+
+namespace ZalteVex.Zenvarel.Tests
+{
+    /// <summary>J2 + J3: track query, load and clear.</summary>
+    [Collection("server")]
+    public class TrackTests
+    {
+        const string Files = "http://127.0.0.1:18181/ForestAll/files/";
+
+        /// <summary>Selects every track of the day in the load dialog and presses OK.</summary>
+        static void LoadTracks(IApplication app, TrackListInfo day)
+        {
+            using (var dialog = new LoadTrackMessageBoxForm(app, day))
+            {
+                dialog.Show();
+                foreach (ListViewItem item in Find<ListView>(dialog, "listView1").Items) item.Selected = true;
+                Find<Button>(dialog, "btnOk").PerformClick();
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void TrackForm_ListsThePageOfTracks_AndLoadsOneOntoTheView()
+        {
+            using (var main = new Form())
+            {
+                var app = new HostApplication(main);
+                var form = new FormTrack(app, new List<TreeNode>(), null, new List<ZenvarelUserInfo>());
+                try
+                {
+                    form.Show();
+                    var rows = Find<ListView>(form, "listView_Track");
+                    Assert.True(ServerFixture.WaitFor(() => rows.Items.Count > 0));
+                    var days = rows.Items.Cast<ListViewItem>().Select(i => (TrackListInfo)i.Tag).ToList();
+                    Assert.Equal(4, days.Count);                      // 5 tracks of the province, one row per person and day
+                    Assert.Equal(2, days.Single(d => d.Account == "hly001" && d.UrlList.Count > 1).TitleList.Count);
+                    var pager = Find<PagerControl>(form, "pagerControl1");
+                    Assert.False(pager.PreLabel.Enabled);
+                    Assert.False(pager.NextLabel.Enabled);
+
+                    LoadTracks(app, days.Single(d => d.Account == "hly002"));
+
+                    var line = app.MapControl.GetLayer("ZenvarelTrackKmlLayer").Document.Features.OfType<Placemark>().Single();
+                    Assert.Equal("沙河沿线巡护", line.Name);
+                    var ends = app.MapControl.GetLayer("ZenvarelTrackPointKmlLayer").Document.Features.OfType<Placemark>();
+                    Assert.Equal(new[] { "起点", "终点" }, ends.Select(p => p.Name));
+                    var loaded = GPSTrackingHelper.GetTrackRouteList().Single();
+                    Assert.Equal("hly002", loaded.TrackInfo.Account);
+                    Assert.Equal(((LineString)line.Geometry).Coordinates.Count, loaded.TrackRoutes.Count);
+                    var env = EnvelopeHelper.GetEnvelope(loaded.TrackRoutes);  // a single track is zoomed to
+                    Assert.Equal((env.XMin + env.XMax) / 2, app.MapControl.CenterLongitude, 9);
+                    Assert.Equal((env.YMin + env.YMax) / 2, app.MapControl.CenterLatitude, 9);
+                }
+                finally
+                {
+                    form.Close();
+                    GPSTrackingHelper.Clear();
+                }
+            }
+        }
+
+        [Fact]
+        public void ClearTracks_EmptiesTheTrackLayersOfTheCurrentView_AndDisablesPlayback()
+        {
+            using (var main = new Form())
+            {
+                var app = new HostApplication(main) { CurrentViewType = ViewType.MapGMap };
+                ZenvarelDockableWindow window;
+                ZenvarelDockableWindowCommand command;
+                var dock = OpenRangerWindow(app, out window, out command);
+                try
+                {
+                    var buttons = Find<ToolStrip>(window, "toolStrip1").Items;
+                    LoadTracks(app, new TrackListInfo
+                    {
+                        Account = "hly002", RealName = "李强", Date = "2026-11-04", Avatar = Files + "hly002.png",
+                        TitleList = new List<string> { "沙河沿线巡护" }, UrlList = new List<string> { Files + "track_hly002_20261104_9.gpx" }
+                    });
+                    var track = app.GMapControl.GetLayer("ZenvarelTrackGMapLayer").Overlay;
+                    var ends = app.GMapControl.GetLayer("ZenvarelTrackPointGMapLayer").Overlay;
+                    Assert.Single(track.Routes);
+                    Assert.Equal(2, ends.Markers.Count);
+                    Assert.True(buttons["btnTracking"].Enabled);
+
+                    buttons["btn_clearTrack"].PerformClick();
+
+                    Assert.Empty(track.Routes);
+                    Assert.Empty(ends.Markers);
+                    Assert.Empty(GPSTrackingHelper.GetTrackRouteList());
+                    Assert.False(buttons["btnTracking"].Enabled);
+                }
+                finally
+                {
+                    CloseRangerWindow(dock, window);
+                    GPSTrackingHelper.Clear();
+                }
+            }
+        }
+
+        static string Gpx(params string[] points)
+        {
+            return "<?xml version=\"1.0\"?><gpx version=\"1.1\" xmlns=\"http://www.topografix.com/GPX/1/1\"><trk><trkseg>" + string.Concat(points) + "</trkseg></trk></gpx>";
+        }
+
+        static string Point(double lat, double lon, string time, bool speed = true)
+        {
+            return string.Format(CultureInfo.InvariantCulture, "<trkpt lat=\"{0}\" lon=\"{1}\"><ele>500</ele><time>{2}</time>{3}</trkpt>",
+                lat, lon, time, speed ? "<speed>1.5</speed>" : "");
+        }
+
+        /// <summary>Sets appSettings values for the duration of the action (the code reads its offsets there only).</summary>
+        static void WithSettings(string x, string y, Action action)
+        {
+            var settings = ConfigurationManager.AppSettings;
+            var readOnly = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
+            string oldX = settings["XOffset"], oldY = settings["YOffset"];
+            readOnly.SetValue(settings, false);
+            try
+            {
+                settings["XOffset"] = x;
+                settings["YOffset"] = y;
+                action();
+            }
+            finally
+            {
+                settings["XOffset"] = oldX;
+                settings["YOffset"] = oldY;
+                readOnly.SetValue(settings, true);
+            }
+        }
+
+        [Fact]
+        public void CheckConvertGpx_RewritesTimes_ConvertsGcj02_AndAddsTheOffsets()
+        {
+            List<TrackRouteInfo> routes = null;
+            WithSettings("0.001", "-0.002", () => routes = GpsTrackerNMEA.CheckConvertGpx(Gpx(
+                Point(30.60, 104.10, "2026-11-03T08:00:00Z"), Point(30.601, 104.10, "2026-11-03T08:01:00Z"), Point(30.601, 104.101, "2026-11-03T08:02:00Z"))));
+
+            Assert.Equal(3, routes.Count);
+            Assert.Equal(new[] { "2026-11-03 08:00:00", "2026-11-03 08:01:00", "2026-11-03 08:02:00" }, routes.Select(r => r.Time));
+            var wgs = GpsBdCoordConverter.gcj_To_Gps84(30.60, 104.10);   // the first point passes the filter unchanged
+            Assert.Equal(wgs.getWgLon() + 0.001, routes[0].Longitude, 9);
+            Assert.Equal(wgs.getWgLat() - 0.002, routes[0].Latitude, 9);
+            Assert.Equal(routes[0].Longitude, routes[0].Point.Longitude, 9);
+        }
+
+        [Fact]
+        public void CheckConvertGpx_FailsTheWholeTrack_WhenAPointHasNoSpeed()
+        {
+            Assert.Null(GpsTrackerNMEA.CheckConvertGpx(Gpx(
+                Point(30.60, 104.10, "2026-11-03T08:00:00Z"), Point(30.601, 104.10, "2026-11-03T08:01:00Z", false), Point(30.601, 104.101, "2026-11-03T08:02:00Z"))));
+        }
+
+        [Fact]
+        public void Chouxi_KeepsTheEndsAndTheCorners_AndDropsNearAndInLinePoints()
+        {
+            double east = 1 / (111319.5 * Math.Cos(30 * Math.PI / 180));     // degrees per metre east at 30° N
+            Func<double, double, TrackRouteInfo> at = (x, y) => new TrackRouteInfo { Longitude = 104 + x * east, Latitude = 30 + y / 111319.5 };
+            var start = at(0, 0); var near = at(1, 0); var inLine = at(50, 0.2); var corner = at(100, 0); var end = at(100, 100);
+
+            var kept = ChouxiHelper.Chouxi(new List<TrackRouteInfo> { start, near, inLine, corner, end });
+
+            Assert.Equal(new[] { start, corner, end }, kept);
+        }
+
+        static GpsTrackInfo Track(string account, string start, int minutes, double metres)
+        {
+            var time = DateTime.Parse(start, CultureInfo.InvariantCulture);
+            return new GpsTrackInfo { account = account, date = time, startTime = time, endTime = time.AddMinutes(minutes), length = metres, title = account + start, url = start };
+        }
+
+        [Fact]
+        public void FillData_MakesOneRowPerPersonAndDay_AndEnablesThePagerLinksByPage()
+        {
+            using (var main = new Form())
+            using (var form = new FormTrack(new HostApplication(main), new List<TreeNode>(), null,
+                new List<ZenvarelUserInfo> { new ZenvarelUserInfo { account = "a", realName = "甲" } }))
+            {
+                try
+                {
+                    var pager = Find<PagerControl>(form, "pagerControl1");
+                    var rows = Find<ListView>(form, "listView_Track");
+                    pager.PageSize = 3;
+                    var tracks = new List<GpsTrackInfo> { Track("a", "2026-11-03 08:00", 30, 1000), Track("b", "2026-11-03 09:00", 10, 200), Track("a", "2026-11-03 14:00", 20, 500) };
+
+                    Call(form, "FillData", tracks);
+
+                    Assert.Equal(2, rows.Items.Count);
+                    var a = rows.Items.Cast<ListViewItem>().Single(i => ((TrackListInfo)i.Tag).Account == "a");
+                    var info = (TrackListInfo)a.Tag;
+                    Assert.Equal(1.5, info.Length, 9);
+                    Assert.Equal(new[] { "a2026-11-03 08:00", "a2026-11-03 14:00" }, info.UrlList);
+                    Assert.Equal(new[] { "甲", "1.50千米", "20分0秒", "双击查看(2条轨迹)" }, new[] { 1, 3, 4, 5 }.Select(i => a.SubItems[i].Text));
+                    Assert.False(pager.PreLabel.Enabled);
+                    Assert.True(pager.NextLabel.Enabled);           // a full page: there may be more
+
+                    pager.PageIndex = 2;
+                    Call(form, "FillData", tracks.Take(2).ToList());
+                    Assert.True(pager.PreLabel.Enabled);
+                    Assert.False(pager.NextLabel.Enabled);
+                }
+                finally
+                {
+                    typeof(FormTrack).GetField("m_Instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+                }
+            }
+        }
+    }
+}
