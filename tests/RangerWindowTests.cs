@@ -47,6 +47,13 @@ namespace ZalteVex.Zenvarel.Tests
             return nodes.Cast<TreeNode>().SelectMany(n => new[] { n.FullPath }.Concat(Paths(n.Nodes)));
         }
 
+        /// <summary>The host's application over a main window with a handle (the plug-in invokes on it).</summary>
+        internal static HostApplication NewApp(Form main)
+        {
+            var handle = main.Handle;
+            return new HostApplication(main);
+        }
+
         /// <summary>Docks the window as the host does and opens it through its command; the tree is filled from the server.</summary>
         internal static DockableWindow OpenRangerWindow(HostApplication app, out ZenvarelDockableWindow window, out ZenvarelDockableWindowCommand command)
         {
@@ -74,7 +81,7 @@ namespace ZalteVex.Zenvarel.Tests
         {
             using (var main = new Form())
             {
-                var app = new HostApplication(main);
+                var app = NewApp(main);
                 ZenvarelDockableWindow window;
                 ZenvarelDockableWindowCommand command;
                 var dock = OpenRangerWindow(app, out window, out command);

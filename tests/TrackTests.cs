@@ -1,8 +1,7 @@
 using System;
 using System.Collections.Generic;
-using System.Collections.Specialized;
-using System.Configuration;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -39,11 +38,15 @@ namespace ZalteVex.Zenvarel.Tests
         {
             using (var main = new Form())
             {
-                var app = new HostApplication(main);
-                var form = new FormTrack(app, new List<TreeNode>(), null, new List<ZenvarelUserInfo>());
+                var app = NewApp(main);
+                ZenvarelDockableWindow window;
+                ZenvarelDockableWindowCommand command;
+                var dock = OpenRangerWindow(app, out window, out command);
                 try
                 {
-                    form.Show();
+                    Find<ToolStrip>(window, "toolStrip1").Items["btn_track"].PerformClick();
+                    var form = FormTrack.Instance;
+                    Assert.Equal("四川省", Find<TreeView>(form, "treeView1").Nodes[0].Text);   // a copy of the ranger tree
                     var rows = Find<ListView>(form, "listView_Track");
                     Assert.True(ServerFixture.WaitFor(() => rows.Items.Count > 0));
                     var days = rows.Items.Cast<ListViewItem>().Select(i => (TrackListInfo)i.Tag).ToList();
@@ -65,10 +68,12 @@ namespace ZalteVex.Zenvarel.Tests
                     var env = EnvelopeHelper.GetEnvelope(loaded.TrackRoutes);  // a single track is zoomed to
                     Assert.Equal((env.XMin + env.XMax) / 2, app.MapControl.CenterLongitude, 9);
                     Assert.Equal((env.YMin + env.YMax) / 2, app.MapControl.CenterLatitude, 9);
+                    form.Close();
                 }
                 finally
                 {
-                    form.Close();
+                    FormTrack.Instance?.Close();
+                    CloseRangerWindow(dock, window);
                     GPSTrackingHelper.Clear();
                 }
             }
@@ -79,7 +84,8 @@ namespace ZalteVex.Zenvarel.Tests
         {
             using (var main = new Form())
             {
-                var app = new HostApplication(main) { CurrentViewType = ViewType.MapGMap };
+                var app = NewApp(main);
+                app.CurrentViewType = ViewType.MapGMap;
                 ZenvarelDockableWindow window;
                 ZenvarelDockableWindowCommand command;
                 var dock = OpenRangerWindow(app, out window, out command);
@@ -123,40 +129,44 @@ namespace ZalteVex.Zenvarel.Tests
                 lat, lon, time, speed ? "<speed>1.5</speed>" : "");
         }
 
-        /// <summary>Sets appSettings values for the duration of the action (the code reads its offsets there only).</summary>
-        static void WithSettings(string x, string y, Action action)
+        /// <summary>Runs CheckConvertGpx in an app domain whose appSettings hold the offsets (the code reads them there only).</summary>
+        static void ConvertWithOffsets(string gpx, string xOffset, string yOffset)
         {
-            var settings = ConfigurationManager.AppSettings;
-            var readOnly = typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.Instance | BindingFlags.NonPublic);
-            string oldX = settings["XOffset"], oldY = settings["YOffset"];
-            readOnly.SetValue(settings, false);
+            var config = Path.GetTempFileName();
+            File.WriteAllText(config, "<?xml version=\"1.0\"?><configuration><appSettings><add key=\"XOffset\" value=\"" + xOffset
+                + "\"/><add key=\"YOffset\" value=\"" + yOffset + "\"/></appSettings></configuration>");
+            var domain = AppDomain.CreateDomain("offsets", null, new AppDomainSetup { ApplicationBase = AppDomain.CurrentDomain.BaseDirectory, ConfigurationFile = config });
             try
             {
-                settings["XOffset"] = x;
-                settings["YOffset"] = y;
-                action();
+                domain.SetData("gpx", gpx);
+                domain.DoCallBack(ConvertInDomain);
+                foreach (var key in new[] { "times", "first" }) AppDomain.CurrentDomain.SetData(key, domain.GetData(key));
             }
             finally
             {
-                settings["XOffset"] = oldX;
-                settings["YOffset"] = oldY;
-                readOnly.SetValue(settings, true);
+                AppDomain.Unload(domain);
+                File.Delete(config);
             }
+        }
+
+        static void ConvertInDomain()
+        {
+            var routes = GpsTrackerNMEA.CheckConvertGpx((string)AppDomain.CurrentDomain.GetData("gpx"));
+            AppDomain.CurrentDomain.SetData("times", routes.Select(r => r.Time).ToArray());
+            AppDomain.CurrentDomain.SetData("first", new[] { routes[0].Longitude, routes[0].Latitude, routes[0].Point.Longitude, routes[0].Point.Latitude });
         }
 
         [Fact]
         public void CheckConvertGpx_RewritesTimes_ConvertsGcj02_AndAddsTheOffsets()
         {
-            List<TrackRouteInfo> routes = null;
-            WithSettings("0.001", "-0.002", () => routes = GpsTrackerNMEA.CheckConvertGpx(Gpx(
-                Point(30.60, 104.10, "2026-11-03T08:00:00Z"), Point(30.601, 104.10, "2026-11-03T08:01:00Z"), Point(30.601, 104.101, "2026-11-03T08:02:00Z"))));
+            ConvertWithOffsets(Gpx(Point(30.60, 104.10, "2026-11-03T08:00:00Z"), Point(30.601, 104.10, "2026-11-03T08:01:00Z"),
+                Point(30.601, 104.101, "2026-11-03T08:02:00Z")), "0.001", "-0.002");
 
-            Assert.Equal(3, routes.Count);
-            Assert.Equal(new[] { "2026-11-03 08:00:00", "2026-11-03 08:01:00", "2026-11-03 08:02:00" }, routes.Select(r => r.Time));
+            Assert.Equal(new[] { "2026-11-03 08:00:00", "2026-11-03 08:01:00", "2026-11-03 08:02:00" }, (string[])AppDomain.CurrentDomain.GetData("times"));
+            var first = (double[])AppDomain.CurrentDomain.GetData("first");
             var wgs = GpsBdCoordConverter.gcj_To_Gps84(30.60, 104.10);   // the first point passes the filter unchanged
-            Assert.Equal(wgs.getWgLon() + 0.001, routes[0].Longitude, 9);
-            Assert.Equal(wgs.getWgLat() - 0.002, routes[0].Latitude, 9);
-            Assert.Equal(routes[0].Longitude, routes[0].Point.Longitude, 9);
+            Assert.Equal(new[] { wgs.getWgLon() + 0.001, wgs.getWgLat() - 0.002 }, first.Take(2));
+            Assert.Equal(first.Take(2), first.Skip(2));                    // Point matches
         }
 
         [Fact]
@@ -204,7 +214,7 @@ namespace ZalteVex.Zenvarel.Tests
                     var a = rows.Items.Cast<ListViewItem>().Single(i => ((TrackListInfo)i.Tag).Account == "a");
                     var info = (TrackListInfo)a.Tag;
                     Assert.Equal(1.5, info.Length, 9);
-                    Assert.Equal(new[] { "a2026-11-03 08:00", "a2026-11-03 14:00" }, info.UrlList);
+                    Assert.Equal(new[] { "2026-11-03 08:00", "2026-11-03 14:00" }, info.UrlList);
                     Assert.Equal(new[] { "甲", "1.50千米", "20分0秒", "双击查看(2条轨迹)" }, new[] { 1, 3, 4, 5 }.Select(i => a.SubItems[i].Text));
                     Assert.False(pager.PreLabel.Enabled);
                     Assert.True(pager.NextLabel.Enabled);           // a full page: there may be more
