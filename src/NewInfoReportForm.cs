@@ -14,7 +14,7 @@ namespace ZalteVex.Zenvarel
         public NewInfoReportForm()
         {
             InitializeComponent();
-            cmbIsFight.SelectedIndex = 0;
+            cmbIsFight.SelectedIndex = 1;
             cmbDescription.SelectedIndex = 0;
         }
 

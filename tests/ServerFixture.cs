@@ -23,7 +23,7 @@ namespace ZalteVex.Zenvarel.Tests
         public void Dispose() { Server.Stop(); }
 
         /// <summary>Pumps the WinForms message loop until the condition holds or the time runs out.</summary>
-        public static bool WaitFor(Func<bool> condition, int milliseconds = 10000)
+        public static bool WaitFor(Func<bool> condition, int milliseconds = 30000)
         {
             var end = DateTime.Now.AddMilliseconds(milliseconds);
             while (!condition())

@@ -249,6 +249,7 @@ namespace ForestAllServer
                         report["id"] = m_reports.Select(r => Int(r, "id", 0)).DefaultIfEmpty(0).Max() + 1;
                         if (Str(report, "account") == null) report["account"] = request.Headers["account"];
                         if (Str(report, "areaCode") == null) report["areaCode"] = request.Headers["areaCode"] ?? "";
+                        if (Str(report, "areaName") == null) report["areaName"] = AreaName(Str(report, "areaCode"));
                         if (Str(report, "reportTime") == null) report["reportTime"] = now;
                         if (Str(report, "timeStr") == null) report["timeStr"] = now;
                         if (report["hasComment"] == null) report["hasComment"] = 0;
