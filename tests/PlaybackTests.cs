@@ -101,9 +101,6 @@ namespace ZalteVex.Zenvarel.Tests
             return (T)obj.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(obj);
         }
 
-        private static void Call(object obj, string method)
-        {
-            obj.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(obj, new object[] { obj, EventArgs.Empty });
-        }
+        private static void Call(object obj, string method) { RangerWindowTests.Call(obj, method, obj, EventArgs.Empty); }
     }
 }

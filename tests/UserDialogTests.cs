@@ -164,15 +164,9 @@ namespace ZalteVex.Zenvarel.Tests
         }
 
         #region Helpers
-        private static T Get<T>(object form, string name)
-        {
-            return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
-        }
+        private static T Get<T>(object form, string name) { return PlaybackTests.Field<T>(form, name); }
 
-        private static object Call(object form, string name, params object[] args)
-        {
-            return form.GetType().GetMethod(name, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(form, args);
-        }
+        private static object Call(object form, string name, params object[] args) { return RangerWindowTests.Call(form, name, args); }
 
         private static void Fill(Form form, string account, string nickname, string password, string password_)
         {
