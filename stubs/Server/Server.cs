@@ -178,6 +178,11 @@ namespace ForestAllServer
                 {
                     reply = Dispatch(op, context.Request, body);
                 }
+                if (reply == null)
+                {
+                    Send(context, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("Not Found"));
+                    return;
+                }
                 Send(context, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
             }
             catch (Exception ex)
@@ -286,7 +291,8 @@ namespace ForestAllServer
                         return WebResponse("200", "成功");
                     }
                 default:
-                    return List(new JToken[0]);
+                    // 本服务不提供的接口:Handle答复404
+                    return null;
             }
         }
 
