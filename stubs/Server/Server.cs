@@ -158,7 +158,7 @@ namespace ForestAllServer
                 string path = context.Request.Url.AbsolutePath;
                 if (!path.StartsWith("/ForestAll/"))
                 {
-                    Send(context, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("Not Found"));
+                    NotFound(context);
                     return;
                 }
                 string op = path.Substring("/ForestAll/".Length);
@@ -180,7 +180,7 @@ namespace ForestAllServer
                 }
                 if (reply == null)
                 {
-                    Send(context, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("Not Found"));
+                    NotFound(context);
                     return;
                 }
                 Send(context, 200, "application/json; charset=utf-8", Encoding.UTF8.GetBytes(reply.ToString(Formatting.None)));
@@ -318,13 +318,18 @@ namespace ForestAllServer
             if (!File.Exists(path)) path = Path.Combine(m_dataDir, name);
             if (name.Length == 0 || !File.Exists(path))
             {
-                Send(context, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("Not Found"));
+                NotFound(context);
                 return;
             }
             string ext = Path.GetExtension(name).ToLowerInvariant();
             string type = ext == ".png" ? "image/png" : ext == ".jpg" || ext == ".jpeg" ? "image/jpeg"
                 : ext == ".gpx" ? "application/gpx+xml; charset=utf-8" : "application/octet-stream";
             Send(context, 200, type, File.ReadAllBytes(path));
+        }
+
+        private static void NotFound(HttpListenerContext context)
+        {
+            Send(context, 404, "text/plain; charset=utf-8", Encoding.UTF8.GetBytes("Not Found"));
         }
 
         private static void Send(HttpListenerContext context, int status, string contentType, byte[] bytes)
