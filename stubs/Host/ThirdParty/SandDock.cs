@@ -59,6 +59,8 @@ namespace TD.SandDock
             Size = content.Size.IsEmpty ? new Size(300, 500) : content.Size;
             content.Dock = DockStyle.Fill;
             Controls.Add(content);
+            // A docked window has its handle before it is first opened, so the plug-in can Invoke on it.
+            CreateControl();
             manager.AddControl(this);
         }
         public new event EventHandler Load;
