@@ -143,17 +143,17 @@ namespace ZalteVex.Zenvarel
             for (int i = 0; i < list.Count; i++)
             {
                 // Rows are grouped by account plus the long date text, so all tracks of one person
-                // on one calendar day form a single row. Every track must have a date because
-                // Value is read here.
-                if (dic.Keys.Contains(list[i].account + list[i].date.Value.ToLongDateString()))
+                // on one calendar day form a single row. Tracks without a date are grouped under the
+                // account alone.
+                if (dic.Keys.Contains(list[i].account + list[i].date?.ToLongDateString()))
                 {
-                    dic[list[i].account + list[i].date.Value.ToLongDateString()].Add(list[i]);
+                    dic[list[i].account + list[i].date?.ToLongDateString()].Add(list[i]);
                 }
                 else
                 {
                     List<GpsTrackInfo> tracks = new List<GpsTrackInfo>();
                     tracks.Add(list[i]);
-                    dic.Add(list[i].account + list[i].date.Value.ToLongDateString(), tracks);
+                    dic.Add(list[i].account + list[i].date?.ToLongDateString(), tracks);
                 }
             }
             List<TrackListInfo> infoList = new List<TrackListInfo>();
@@ -173,7 +173,8 @@ namespace ZalteVex.Zenvarel
                     // Lengths are divided by 1000 for the kilometre column, e.g. 2500 becomes 2.5.
                     // A missing length adds nothing.
                     info.Length += dic[key][j].length.HasValue ? ((double)dic[key][j].length.Value) / 1000.0 : 0;
-                    info.TimeSpan = dic[key][j].endTime.HasValue && dic[key][j].startTime.HasValue ? dic[key][j].endTime.Value - dic[key][j].startTime.Value : (new TimeSpan?());
+                    // The durations of the day's tracks are added up; a track without both times adds nothing.
+                    if (dic[key][j].endTime.HasValue && dic[key][j].startTime.HasValue) info.TimeSpan = (info.TimeSpan ?? TimeSpan.Zero) + (dic[key][j].endTime.Value - dic[key][j].startTime.Value);
                 }
                 info.TitleList = items;
                 info.UrlList = urlList;
@@ -195,7 +196,7 @@ namespace ZalteVex.Zenvarel
 
                 infoList.Add(info);
             }
-            var result = from track in infoList orderby track.Date descending select track;
+            var result = from track in infoList orderby dic[track.Account + track.Date][0].date descending select track;
             this.listView_Track.Items.Clear();
             // "Previous" is disabled only on the first page.
             if (pagerControl1.PageIndex == 1)
@@ -242,7 +243,7 @@ namespace ZalteVex.Zenvarel
                 }
                 else
                 {
-                    // A row without both start and end time shows its duration as unknown.
+                    // A row none of whose tracks has both start and end time shows its duration as unknown.
                     item.SubItems.Add("未知");
                 }
                 item.SubItems.Add(info.Operation);
@@ -256,10 +257,10 @@ namespace ZalteVex.Zenvarel
             if (IsAll)
             {
                 var userinfo = GlobeHelper.Instance.User;
-                // A user whose own code ends in "00" always pages through their own area's tracks.
-                // Otherwise paging follows the last selected region node, and does nothing until
-                // one is chosen.
-                if (userinfo.pac.EndsWith("00"))
+                // Paging follows the last selected region node. Until one is chosen, a user whose
+                // own code ends in "00" pages through their own area's tracks, and any other user's
+                // paging does nothing.
+                if (tempNode == null && userinfo.pac.EndsWith("00"))
                 {
                     QueryGpsTracList(userinfo.pac);
                 }
@@ -365,6 +366,7 @@ namespace ZalteVex.Zenvarel
                         // Choosing OK in the load dialog minimizes this window.
                         this.WindowState = FormWindowState.Minimized;
                     }
+                    form.Dispose();
                 }
             }
         }

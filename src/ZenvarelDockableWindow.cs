@@ -195,11 +195,13 @@ namespace ZalteVex.Zenvarel
 
         /// <summary>
         /// The area request and the tracking subscriptions start only once the window is shown
-        /// through the dock helper.
+        /// through the dock helper. Showing it again keeps one subscription; OnDestroy drops it.
         /// </summary>
         private void Form_Shown(object sender, EventArgs e)
         {
             Run();
+            ZalteVex.Zenvarel.Utility.GPSTrackingHelper.OnAddItem -= GPSTrackingHelper_OnAddItem;
+            ZalteVex.Zenvarel.Utility.GPSTrackingHelper.OnClearItem -= GPSTrackingHelper_OnClearItem;
             ZalteVex.Zenvarel.Utility.GPSTrackingHelper.OnAddItem += GPSTrackingHelper_OnAddItem;
             ZalteVex.Zenvarel.Utility.GPSTrackingHelper.OnClearItem += GPSTrackingHelper_OnClearItem;
         }
@@ -245,6 +247,8 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         public void OnDestroy()
         {
+            ZalteVex.Zenvarel.Utility.GPSTrackingHelper.OnAddItem -= GPSTrackingHelper_OnAddItem;
+            ZalteVex.Zenvarel.Utility.GPSTrackingHelper.OnClearItem -= GPSTrackingHelper_OnClearItem;
         }
         #endregion
 
@@ -288,7 +292,7 @@ namespace ZalteVex.Zenvarel
                 {
                     try
                     {
-                        if (result != null || result.list != null && result.list.Count > 0)
+                        if (result != null && result.list != null && result.list.Count > 0)
                         {
                             m_AreaCodeList = result.list;
                             FillAreaCode(m_AreaCodeList);
@@ -565,7 +569,7 @@ namespace ZalteVex.Zenvarel
                 {
                     try
                     {
-                        if (result != null || result.list != null)
+                        if (result != null && result.list != null)
                         {
                             FillOnlineZenvarelUsers(result.list);
                         }
@@ -668,13 +672,13 @@ namespace ZalteVex.Zenvarel
                                     var path2 = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path).Substring(0, Path.GetFileNameWithoutExtension(path).Length - 1) + "2" + Path.GetExtension(path));
                                     if (File.Exists(path))
                                     {
-                                        Image img = Image.FromFile(path);
-                                        imageList1.Images.Add(zenvarelInfo.onLineImageKey, img);
+                                        using (Image img = Image.FromFile(path))
+                                            imageList1.Images.Add(zenvarelInfo.onLineImageKey, new Bitmap(img));
                                     }
                                     if (File.Exists(path2))
                                     {
-                                        Image img = Image.FromFile(path2);
-                                        imageList1.Images.Add(zenvarelInfo.offLineImageKey, img);
+                                        using (Image img = Image.FromFile(path2))
+                                            imageList1.Images.Add(zenvarelInfo.offLineImageKey, new Bitmap(img));
                                     }
                                     node.ImageKey = zenvarelInfo.offLineImageKey;
                                     node.SelectedImageKey = zenvarelInfo.offLineImageKey;
@@ -881,7 +885,7 @@ namespace ZalteVex.Zenvarel
                 {
                     try
                     {
-                        if (result != null || result.list != null && result.list.Count > 0)
+                        if (result != null && result.list != null && result.list.Count > 0)
                         {
                             FillAllZenvarelUsers(result.list);
                             // Polling starts only after the full ranger list is in the tree, so
@@ -1093,13 +1097,13 @@ namespace ZalteVex.Zenvarel
                                 var path2 = Path.Combine(Path.GetDirectoryName(path), Path.GetFileNameWithoutExtension(path).Substring(0, Path.GetFileNameWithoutExtension(path).Length - 1) + "2" + Path.GetExtension(path));
                                 if (File.Exists(path))
                                 {
-                                    Image img = Image.FromFile(path);
-                                    imageList1.Images.Add(zenvarelInfo.onLineImageKey, img);
+                                    using (Image img = Image.FromFile(path))
+                                        imageList1.Images.Add(zenvarelInfo.onLineImageKey, new Bitmap(img));
                                 }
                                 if (File.Exists(path2))
                                 {
-                                    Image img = Image.FromFile(path2);
-                                    imageList1.Images.Add(zenvarelInfo.offLineImageKey, img);
+                                    using (Image img = Image.FromFile(path2))
+                                        imageList1.Images.Add(zenvarelInfo.offLineImageKey, new Bitmap(img));
                                 }
                                 // New ranger nodes show the off-line picture first.
                                 // SetZenvarelOnlineUser switches them to the on-line key.

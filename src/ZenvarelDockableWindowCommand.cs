@@ -45,11 +45,13 @@ namespace ZalteVex.Zenvarel
             else
             {
                 m_enabled = false;
+                return;
             }
             //初始化窗体
             var guid = new Guid(DockableWindowGuid);
 
             dockableWindow = m_application.DockManager.FindControl(guid) as DockableWindow;
+            if (dockableWindow == null) return;
             dockableWindow.Closed += new EventHandler(dockableWindow_Closed);
             dockableWindow.Load += new EventHandler(dockableWindow_Load);
             dockableWindow.Manager.DockControlActivated += new DockControlEventHandler(Manager_DockControlActivated);

@@ -56,6 +56,14 @@ namespace ZalteVex.Zenvarel.Tests
                     Assert.False(pager.PreLabel.Enabled);
                     Assert.False(pager.NextLabel.Enabled);
 
+                    // after a click on a region, paging stays in that region
+                    Call(form, "treeView1_NodeMouseClick", null, new TreeNodeMouseClickEventArgs(Node(Find<TreeView>(form, "treeView1").Nodes, "自贡市"), MouseButtons.Left, 1, 0, 0));
+                    Assert.True(ServerFixture.WaitFor(() => rows.Items.Count == 1));
+                    rows.Items.Clear();
+                    Call(form, "pagerControl1_OnPageChanged", pager, EventArgs.Empty);
+                    Assert.True(ServerFixture.WaitFor(() => rows.Items.Count > 0));
+                    Assert.Equal("13912345678", ((TrackListInfo)rows.Items.Cast<ListViewItem>().Single().Tag).Account);
+
                     LoadTracks(app, days.Single(d => d.Account == "hly002"));
 
                     var line = app.MapControl.GetLayer("ZenvarelTrackKmlLayer").Document.Features.OfType<Placemark>().Single();
@@ -188,6 +196,21 @@ namespace ZalteVex.Zenvarel.Tests
             Assert.Equal(new[] { start, corner, end }, kept);
         }
 
+        [Fact]
+        public void KmlPopups_ShowTheServersTextsAsText()
+        {
+            var track = new SimpleTrackInfo { RealName = "李强", Account = "hly002", Title = "Line 2 <north>", Avatar = "http://h/a.png?s=1&t=2" };
+            var line = new ZalteVex.Zenvarel.Tracking.Layer.ZenvarelTrackKmlLayer(new List<KeyValuePair<SimpleTrackInfo, List<TrackRouteInfo>>>());
+            var text = (string)Call(line, "GetDescription", new KeyValuePair<SimpleTrackInfo, List<TrackRouteInfo>>(track, new List<TrackRouteInfo>()));
+            Assert.Contains("<h3>标题:Line 2 &lt;north&gt;</h3>", text);
+            Assert.Contains("src=\"http://h/a.png?s=1&amp;t=2\"", text);
+
+            var ranger = new ZenvarelUserInfo { realName = "Zhang <chief>", mobile = "138", avatar = "http://h/a.png?s=1&t=2" };
+            text = (string)Call(new ZalteVex.Zenvarel.Tracking.Layer.ZenvarelUserTrackKmlLayer(new List<ZenvarelUserInfo>()), "GetDescription", ranger);
+            Assert.Contains("<h3>名称:Zhang &lt;chief&gt;</h3>", text);
+            Assert.Contains("src=\"http://h/a.png?s=1&amp;t=2\"", text);
+        }
+
         static GpsTrackInfo Track(string account, string start, int minutes, double metres)
         {
             var time = DateTime.Parse(start, CultureInfo.InvariantCulture);
@@ -215,7 +238,7 @@ namespace ZalteVex.Zenvarel.Tests
                     var info = (TrackListInfo)a.Tag;
                     Assert.Equal(1.5, info.Length, 9);
                     Assert.Equal(new[] { "2026-11-03 08:00", "2026-11-03 14:00" }, info.UrlList);
-                    Assert.Equal(new[] { "甲", "1.50千米", "20分0秒", "双击查看(2条轨迹)" }, new[] { 1, 3, 4, 5 }.Select(i => a.SubItems[i].Text));
+                    Assert.Equal(new[] { "甲", "1.50千米", "50分0秒", "双击查看(2条轨迹)" }, new[] { 1, 3, 4, 5 }.Select(i => a.SubItems[i].Text));   // the day's total time
                     Assert.False(pager.PreLabel.Enabled);
                     Assert.True(pager.NextLabel.Enabled);           // a full page: there may be more
 
@@ -223,6 +246,11 @@ namespace ZalteVex.Zenvarel.Tests
                     Call(form, "FillData", tracks.Take(2).ToList());
                     Assert.True(pager.PreLabel.Enabled);
                     Assert.False(pager.NextLabel.Enabled);
+
+                    var undated = Track("b", "2026-11-03 09:00", 10, 200);
+                    undated.date = null;
+                    Call(form, "FillData", new List<GpsTrackInfo> { undated });
+                    Assert.Equal(new[] { "b", "", "10分0秒" }, new[] { 1, 2, 4 }.Select(i => rows.Items[0].SubItems[i].Text));
                 }
                 finally
                 {

@@ -37,8 +37,8 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                 var url = GetAvatarFile(avatar.onLineImageKey);
                 if (!File.Exists(url))
                 {
-                    var image = Zenvarel.Properties.Resources.Zenvarel32;
-                    image.Save(url);
+                    using (var image = Zenvarel.Properties.Resources.Zenvarel32)
+                        image.Save(url);
                 }
                 CreateMarker(overlay, url, trackRouteInfo, avatar.realName);
             }

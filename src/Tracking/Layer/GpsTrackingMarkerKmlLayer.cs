@@ -34,19 +34,30 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
 
                 // One icon file per avatar in the settings Avatar folder; users without an avatar
                 // share the default key file.
-                string imageUrl = DefaultPathHelper.DefaultSettingsDirectory() + "\\Avatar\\" + userInfo.onLineImageKey;
+                string imageUrl = GetAvatarFile(userInfo.onLineImageKey);
                 // A missing file is filled with the built-in image and saved under that key, so a
                 // real avatar only shows if the file was already there.
                 if (!File.Exists(imageUrl))
                 {
-                    var image = Properties.Resources.Zenvarel32;
                     // Save writes into the Avatar folder and throws if the folder is missing.
-                    image.Save(imageUrl);
+                    using (var image = Properties.Resources.Zenvarel32)
+                        image.Save(imageUrl);
                 }
 
                 CreateMarker(doc, imageUrl, item, userInfo.realName);
 
             }
+        }
+
+        private static string GetAvatarFile(string imageKey)
+        {
+            var folder = Path.GetFullPath(DefaultPathHelper.DefaultSettingsDirectory() + "\\Avatar\\");
+            var file = Path.GetFullPath(folder + imageKey);
+            if (!file.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
+            {
+                file = Path.Combine(folder, Path.GetFileName(file));
+            }
+            return file;
         }
         /// <summary>
         /// 创建地图Marker

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Linq;
+using System.Net;
 using System.Text;
 using Geomtry=ZalteVex.Geomtry;
 using ZalteVex.Carto;
@@ -59,16 +60,16 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         {
             StringBuilder sb = new StringBuilder();
 
-            sb.AppendFormat("<h3>名称:{0}</h3>", itemInfo.Key.RealName);
-            sb.AppendFormat("<h3>账号:{0}</h3>", itemInfo.Key.Account);
-            sb.AppendFormat("<h3>标题:{0}</h3>", itemInfo.Key.Title);
+            sb.AppendFormat("<h3>名称:{0}</h3>", WebUtility.HtmlEncode(itemInfo.Key.RealName));
+            sb.AppendFormat("<h3>账号:{0}</h3>", WebUtility.HtmlEncode(itemInfo.Key.Account));
+            sb.AppendFormat("<h3>标题:{0}</h3>", WebUtility.HtmlEncode(itemInfo.Key.Title));
             sb.AppendFormat("<h3>时间:{0}</h3>", itemInfo.Key.Date);
             // The length is in metres, divided by 1000 and rounded to 2 places; for example 12345
             // m shows as 12.35 km.
             sb.AppendFormat("<h3>长度:{0} 千米</h3>", Math.Round(ZalteVex.Zenvarel.Utility.TrackRouteInfoExtension.GetPolyline(itemInfo.Value).Length / 1000,2));
             sb.AppendFormat("<h3>头像</h3>");
-            // The avatar value goes into the src attribute as is, without escaping.
-            sb.AppendFormat("<img src=\"{0}\" width=\"300px\"></img>", itemInfo.Key.Avatar);
+            // The avatar value is HTML-encoded, like the texts above, before it goes into the src attribute.
+            sb.AppendFormat("<img src=\"{0}\" width=\"300px\"></img>", WebUtility.HtmlEncode(itemInfo.Key.Avatar));
            
             return sb.ToString();
         }

@@ -28,8 +28,8 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             : base(dataList)
         {
             m_IsZoomToLayer = false;
-            var image = Zenvarel.Properties.Resources.Zenvarel32;
-            image.Save(defaultImageFile);
+            using (var image = Zenvarel.Properties.Resources.Zenvarel32)
+                image.Save(defaultImageFile);
         }
 
         protected override void CreateElement(GMapOverlay overlay)
@@ -69,14 +69,17 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                 icon = Path.Combine(IconsFolder, Path.GetFileName(imageUrl));
                 System.Drawing.Bitmap bmpImage = null;
                 DownloadHelper.DownLoadImage(imageUrl, out bmpImage);
-                Bitmap roundImage = AvatarImageHelper.GetRoundedImage(AvatarImageHelper.CreateImage(bmpImage, 64, 64, 100, true), 32) as Bitmap;
-                roundImage.Save(icon);
+                using (bmpImage)
+                using (Image sizedImage = AvatarImageHelper.CreateImage(bmpImage, 64, 64, 100, true))
+                using (Bitmap roundImage = AvatarImageHelper.GetRoundedImage(sizedImage, 32) as Bitmap)
+                    roundImage.Save(icon);
             }
             else
             {
                 icon = defaultImageFile;
             }
-            var image = System.Drawing.Image.FromFile(icon);
+            // Read through a copy in memory, so the file stays free for the next marker's save.
+            var image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(icon)));
             var marker = new GMapMarkerLabelImage(new PointLatLng(pStartFeature.Point.Latitude, pStartFeature.Point.Longitude), image);
             marker.ToolTipText = GetDescription(pStartFeature);
             marker.ToolTip.Format.Alignment = StringAlignment.Near;

@@ -23,8 +23,8 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             : base(dataList)
         {
             m_IsZoomToLayer = false;
-            var image = Zenvarel.Properties.Resources.Zenvarel32;
-            image.Save(defaultImageFile);
+            using (var image = Zenvarel.Properties.Resources.Zenvarel32)
+                image.Save(defaultImageFile);
         }
 
         protected override void CreateKmlElement(SharpKml.Dom.Document doc)
@@ -71,8 +71,10 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                 icon = Path.Combine(IconsFolder, Path.GetFileName(imageUrl));
                 System.Drawing.Bitmap bmpImage = null;
                 DownloadHelper.DownLoadImage(imageUrl, out bmpImage);
-                System.Drawing.Bitmap roundImage = AvatarImageHelper.GetRoundedImage(AvatarImageHelper.CreateImage(bmpImage, 64, 64, 100, true), 32) as System.Drawing.Bitmap;
-                roundImage.Save(icon);
+                using (bmpImage)
+                using (System.Drawing.Image sizedImage = AvatarImageHelper.CreateImage(bmpImage, 64, 64, 100, true))
+                using (System.Drawing.Bitmap roundImage = AvatarImageHelper.GetRoundedImage(sizedImage, 32) as System.Drawing.Bitmap)
+                    roundImage.Save(icon);
             }
             else
             {

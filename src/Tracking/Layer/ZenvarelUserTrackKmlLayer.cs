@@ -7,6 +7,7 @@ using System;
 using System.Collections.Generic;
 using System.Text;
 using System.IO;
+using System.Net;
 using ZalteVex.Utility;
 
 namespace ZalteVex.Zenvarel.Tracking.Layer
@@ -26,8 +27,8 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                 var url = GetAvatarFile(item.onLineImageKey);
                 if (!File.Exists(url))
                 {
-                    var image = Zenvarel.Properties.Resources.Zenvarel32;
-                    image.Save(url);
+                    using (var image = Zenvarel.Properties.Resources.Zenvarel32)
+                        image.Save(url);
                 }
                 CreateMarker(doc, url, item, item.realName);
             }
@@ -65,12 +66,12 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         protected override string GetDescription(ZenvarelUserInfo itemInfo)
         {
             var builder = new StringBuilder();
-            builder.AppendFormat("<h3>名称:{0}</h3>", itemInfo.realName);
-            builder.AppendFormat("<h3>电话:{0}</h3>", itemInfo.mobile);
+            builder.AppendFormat("<h3>名称:{0}</h3>", WebUtility.HtmlEncode(itemInfo.realName));
+            builder.AppendFormat("<h3>电话:{0}</h3>", WebUtility.HtmlEncode(itemInfo.mobile));
             builder.AppendFormat("<h3>经度:{0}</h3>", Math.Round(itemInfo.longitude, 6));
             builder.AppendFormat("<h3>纬度:{0}</h3>", Math.Round(itemInfo.latitude, 6));
             builder.AppendFormat("<h3>头像</h3>");
-            builder.AppendFormat("<img src=\"{0}\" width=\"300px\"></img>", itemInfo.avatar);
+            builder.AppendFormat("<img src=\"{0}\" width=\"300px\"></img>", WebUtility.HtmlEncode(itemInfo.avatar));
             return builder.ToString();
         }
     }
