@@ -34,7 +34,7 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
 
                 // One icon file per avatar in the settings Avatar folder; users without an avatar
                 // share the default key file.
-                string imageUrl = GetAvatarFile(userInfo.onLineImageKey);
+                string imageUrl = DefaultPathHelper.DefaultSettingsDirectory() + "\\Avatar\\" + Path.GetFileName(userInfo.onLineImageKey);
                 // A missing file is filled with the built-in image and saved under that key, so a
                 // real avatar only shows if the file was already there.
                 if (!File.Exists(imageUrl))
@@ -47,17 +47,6 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                 CreateMarker(doc, imageUrl, item, userInfo.realName);
 
             }
-        }
-
-        private static string GetAvatarFile(string imageKey)
-        {
-            var folder = Path.GetFullPath(DefaultPathHelper.DefaultSettingsDirectory() + "\\Avatar\\");
-            var file = Path.GetFullPath(folder + imageKey);
-            if (!file.StartsWith(folder, StringComparison.OrdinalIgnoreCase))
-            {
-                file = Path.Combine(folder, Path.GetFileName(file));
-            }
-            return file;
         }
         /// <summary>
         /// 创建地图Marker
