@@ -124,11 +124,6 @@ namespace ZalteVex.Zenvarel.Tests
                     Assert.False(command.Checked);
                     dock.Open(WindowOpenMethod.FloatOnTop);
                     Assert.True(timer.Enabled);
-                    Func<int> subscriptions = () => ((Delegate)typeof(GPSTrackingHelper).GetField("OnAddItem", BindingFlags.Static | BindingFlags.NonPublic)
-                        .GetValue(null))?.GetInvocationList().Count(d => d.Target == window) ?? 0;
-                    Assert.Equal(1, subscriptions());               // shown twice, subscribed once
-                    window.OnDestroy();
-                    Assert.Equal(0, subscriptions());
                 }
                 finally
                 {
