@@ -116,7 +116,18 @@ namespace ZalteVex.Zenvarel
                             // The user state carries the local path and the owning token, so the
                             // completion handler can record the file and advance that report's
                             // count.
-                            client.DownloadFileAsync(new Uri(url), localFile, new Tuple<string, DownloadFileUserToken>(localFile, item));
+                            var state = new Tuple<string, DownloadFileUserToken>(localFile, item);
+                            try
+                            {
+                                client.DownloadFileAsync(new Uri(url), localFile, state);
+                            }
+                            catch (Exception ex)
+                            {
+                                // A URL that cannot start (malformed or relative) finishes as a failed
+                                // file, so the report's other files still start and the count still
+                                // reaches zero.
+                                client_DownloadFileCompleted(client, new AsyncCompletedEventArgs(ex, false, state));
+                            }
                             Thread.Sleep(10);
                         }
                     }
@@ -138,21 +149,26 @@ namespace ZalteVex.Zenvarel
         {
             var tuple = e.UserState as Tuple<string, DownloadFileUserToken>;
             if (e.Error != null) Log.Write(Developers.Caicz, e.Error);
-            // The path is queued whether the download succeeded, failed or was cancelled; e.Error
-            // is only logged.
-            this.picturefiles.Enqueue(tuple.Item1);
-            // Counts down once per file. Zero means every file of every report has finished.
-            Interlocked.Decrement(ref FileCount);
+            // Only a file that downloaded is delivered; a failed or cancelled one is only logged.
+            if (e.Error == null && !e.Cancelled) this.picturefiles.Enqueue(tuple.Item1);
+            // Every client finishes here once, whatever the outcome, so each is disposed here.
+            (sender as MyWebClient).Dispose();
             var item = tuple.Item2;
+            int fileCount;
+            bool completed;
             // Several files of one report can finish at the same time, and Progress++ is not
-            // atomic.
+            // atomic. Count, step and Completed are read together, so one handler sees its report
+            // completed, and the one that brings the count to zero is among those.
             lock (item)
             {
+                // Counts down once per file. Zero means every file of every report has finished.
+                fileCount = Interlocked.Decrement(ref FileCount);
                 item.Progress++;
+                completed = item.Completed;
             }
             // Only the last file of a report moves the bar, so one step equals one report,
             // matching Maximum.
-            if (item.Completed)
+            if (completed)
             {
                 try
                 {
@@ -169,7 +185,7 @@ namespace ZalteVex.Zenvarel
                         // Only the handler that brings the count to zero delivers the file list
                         // and closes the form. With the count at zero, FormClosing does not
                         // prompt.
-                        if (FileCount == 0)
+                        if (fileCount == 0)
                         {
                             if (!this.userCancel)
                             {
@@ -178,7 +194,6 @@ namespace ZalteVex.Zenvarel
                             }
                         }
                     }));
-                    (sender as MyWebClient).Dispose();
                 }
                 catch (Exception ex)
                 {
@@ -188,7 +203,12 @@ namespace ZalteVex.Zenvarel
         }
         private void backgroundWorker1_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
-
+            // With no file queued no download ever completes, so the (empty) result is delivered here.
+            if (this.userTokenList.Count == 0 && !this.userCancel)
+            {
+                OnExportImageCompleted(new ExportImageEventArgs() { Cancel = false, Files = this.picturefiles.ToList() });
+                this.Close();
+            }
         }
 
         /// <summary>

@@ -1,8 +1,10 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using Microsoft.Win32;
@@ -208,6 +210,52 @@ namespace ZalteVex.Zenvarel.Tests
             // The default tolerance is the MergeTolerance setting, 30 m.
             Assert.Equal(new long[] { 1, 3, 4, 5 }, MergeInfoReportHelper.MergeInfoReport(list).Select(r => r.id));
             Assert.Equal(new long[] { 1, 4, 5 }, MergeInfoReportHelper.MergeInfoReport(list, 100).Select(r => r.id));
+        }
+
+        [Fact]
+        public void ImageExport_BadUrlAndLastFilesTogether_CompleteOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zv-j5-img-" + Guid.NewGuid().ToString("N"));
+            string media = "http://127.0.0.1:" + ServerFixture.Port + "/ForestAll/files/";
+            try
+            {
+                // A relative URL first: the report's other file still downloads and the form completes once.
+                var done = new List<List<string>>();
+                var report = Report(1, "a");
+                report.mediaUrl = "files/none.png;" + media + "river1.png";
+                using (var form = new FormExportImage(new List<InfoReport> { report }, dir))
+                using (var timer = new System.Windows.Forms.Timer { Interval = 20000 })
+                {
+                    form.ExportImageCompleted += (s, e) => done.Add(e.Files);
+                    timer.Tick += (s, e) => { timer.Stop(); form.GetType().GetField("FileCount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, 0); form.Close(); };
+                    timer.Start();
+                    form.ShowDialog();
+                }
+                Assert.Single(done);
+                Assert.Contains(done[0], f => f.EndsWith("river1.png") && File.Exists(f.Replace('\\', Path.DirectorySeparatorChar)));
+
+                // The last files of two reports finish together on pool threads: completion is raised once.
+                done.Clear();
+                var reports = new[] { 1, 2 }.Select(i => { var r = Report(i, "a", "塔" + i); r.mediaUrl = media + "fire1.png"; return r; }).ToList();
+                using (var form = new FormExportImage(reports, dir))
+                {
+                    form.ExportImageCompleted += (s, e) => done.Add(e.Files);
+                    Assert.NotEqual(IntPtr.Zero, form.Handle);
+                    var tokens = PlaybackTests.Field<List<DownloadFileUserToken>>(form, "userTokenList");
+                    var threads = tokens.Select(t => new Thread(() => RangerWindowTests.Call(form, "client_DownloadFileCompleted", t.Clients[0],
+                        new AsyncCompletedEventArgs(null, false, Tuple.Create(t.LocalFiles[0], t))))).ToList();
+                    threads.ForEach(t => t.Start());
+                    // Both handlers have counted down and wait on the UI thread before it runs either.
+                    SpinWait.SpinUntil(() => PlaybackTests.Field<int>(form, "FileCount") == 0, 5000);
+                    Thread.Sleep(300);
+                    Assert.True(ServerFixture.WaitFor(() => threads.All(t => !t.IsAlive), 5000));
+                }
+                Assert.Single(done);
+            }
+            finally
+            {
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
         }
 
         [Fact]
