@@ -52,7 +52,8 @@ namespace ZalteVex.Zenvarel
         private static System.Collections.Generic.Dictionary<string, object> CurrentCache = new Dictionary<string, object>();
         public ExportExcelHelper()
         {
-            CacheKeys = new List<string>();
+            // One key list for the one static cache; a later helper must not drop earlier keys.
+            if (CacheKeys == null) CacheKeys = new List<string>();
             ErrorInfo = new List<string>();
         }
 
@@ -67,6 +68,8 @@ namespace ZalteVex.Zenvarel
             // type is put straight into an XPath attribute test, so a value containing a quote
             // changes the query.
             XmlNode node = doc.SelectSingleNode(String.Format(EXPORT_NODE_TAG_TEMP, type));
+            if (node == null)
+                throw new ArgumentOutOfRangeException(string.Format("导出配置中不存在类型为{0}的Export节点", type));
             if (node != null && node.Attributes["Template"] != null)
             {
                 TemplateFileName = node.Attributes["Template"].Value;
@@ -97,8 +100,6 @@ namespace ZalteVex.Zenvarel
             }
             else
                 workbook = new HSSFWorkbook(TemplateFile);
-            // This throws a NullReferenceException when no Export node matches the type, because
-            // node is only null-checked for the template branch.
             foreach (XmlNode childNode in node.ChildNodes)
             {
                 ExportExcelConfig configEntity = GetEntity<ExportExcelConfig>(childNode);
@@ -198,8 +199,7 @@ namespace ZalteVex.Zenvarel
                 GenerateWorkBook(ds, config);
                 ErrorInfo.AddRange(config.ErrorInfo);
             }
-            // The using disposes ms on return, so callers get a closed stream.
-            // MemoryStream.ToArray still works after close, which Export relies on.
+            // The using disposes ms on return, so callers get an open copy of its bytes.
             using (MemoryStream ms = new MemoryStream())
             {
                 //将HSSFWorkbook转换成MemoryStream,使用HSSFWorkbook.Write(MemoryStream)方法
@@ -212,7 +212,7 @@ namespace ZalteVex.Zenvarel
                 // from a template.
                 if (TemplateFile != null)
                     TemplateFile.Close();
-                return ms;
+                return new MemoryStream(ms.ToArray());
             }
         }
 
@@ -244,6 +244,7 @@ namespace ZalteVex.Zenvarel
                     dictColumnWidth[innerConlumn.OrderNo] = 2;
             }
             int index = 0;
+            int sheetNo = 1;
             float? fOldRowHeight = null;
             List<ICellStyle> lstOldCellStyle = null;
             for (int r = 0; r < dtSource.Rows.Count; r++)
@@ -262,11 +263,14 @@ namespace ZalteVex.Zenvarel
                         }
                         else
                         {
-                            // In template mode the sheet is cloned instead of created, and index
-                            // is not reset here. Rows then resume at StartRow - 1 on the clone,
-                            // and every clone gets the same name suffix "2".
+                            // In template mode the filled sheet is cloned instead of created, and
+                            // index is not reset here. Rows then resume at StartRow - 1 on the
+                            // clone, so the cloned data rows are blanked (styles kept) first. The
+                            // clones are named with suffixes 2, 3, ...
                             sheet = workbook.CloneSheet(workbook.GetSheetIndex(sheet));
-                            workbook.SetSheetName(workbook.GetSheetIndex(sheet), config.Name + "2");
+                            workbook.SetSheetName(workbook.GetSheetIndex(sheet), config.Name + (++sheetNo));
+                            for (int i = config.StartRow == 0 ? 0 : config.StartRow - 1; i < index; i++)
+                                foreach (ICell oldCell in sheet.GetRow(i).Cells) oldCell.SetCellType(CellType.Blank);
                         }
                     }
                     if (TemplateFile == null)
@@ -447,8 +451,10 @@ namespace ZalteVex.Zenvarel
                 }
 
                 // Cells[0] is the first physical cell in the row, which is the label cell only
-                // when column A has a config column.
-                dataRow.Cells[0].SetCellValue("合计：");
+                // when column A has a config column. When the first column is itself summed,
+                // there is no label cell and its total stays.
+                if (iStartNum > 0)
+                    dataRow.Cells[0].SetCellValue("合计：");
 
                 if (iStartNum > 0)
                 {
@@ -471,7 +477,7 @@ namespace ZalteVex.Zenvarel
                         int rowNum = (int)jo.SelectToken("RowNum");
                         string colName = (string)jo.SelectToken("ColName");
                         int colIndex = LETTER.IndexOf(colName.ToUpper()) + 1;
-                        ICell cell = sheet.GetRow(rowNum - 1).Cells[colIndex - 1];
+                        ICell cell = sheet.GetRow(rowNum - 1).GetCell(colIndex - 1, MissingCellPolicy.CREATE_NULL_AS_BLANK);
                         string filedName = (string)jo.SelectToken("FiledName");
                         string filedValue = row[filedName].ToString();
                         if (jo.SelectToken("StartStr") != null)
@@ -491,7 +497,7 @@ namespace ZalteVex.Zenvarel
                         }
                     }
                 }
-                catch (Exception) { }
+                catch (Exception ex) { config.ErrorInfo.Add(string.Format("{0} FillInfo: {1}", config.Name, ex.Message)); }
             }
 
         }
@@ -578,6 +584,7 @@ namespace ZalteVex.Zenvarel
                     // filled directly.
                     if (lstTemp.Count > 1)
                     {
+                        dtSource = dtSource.Copy();
                         for (int i = 0; i < lstTemp.Count; i++)
                         {
                             string colValue = lstTemp[i];
@@ -595,8 +602,8 @@ namespace ZalteVex.Zenvarel
                                     }
                                     dist.Rows.Add(newRow);
                                     // Matched rows are removed from dtSource so later groups scan
-                                    // fewer rows. j-- compensates for the shifted indexes. This
-                                    // empties the caller's table.
+                                    // fewer rows. j-- compensates for the shifted indexes. dtSource
+                                    // is a copy here, so the caller's table keeps its rows.
                                     dtSource.Rows.RemoveAt(j);
                                     j--;
                                 }
@@ -629,9 +636,9 @@ namespace ZalteVex.Zenvarel
         public static T GetFromCache<T>(string key, Func<T> fun) where T : class
         {
             object cached;
-            // The cache is static and shared by all helper instances. Dispose removes only the
-            // keys listed in CacheKeys, and every constructor call replaces that list.
-            CurrentCache.TryGetValue(key, out cached);
+            // The cache is static and shared by all helper instances. Dispose of any helper removes
+            // every key listed in CacheKeys, so nothing cached outlives the helpers that used it.
+            lock (CurrentCache) CurrentCache.TryGetValue(key, out cached);
             T entity = cached as T;
             if (entity == null)
             {
@@ -639,8 +646,11 @@ namespace ZalteVex.Zenvarel
                 // Null results are not cached, so fun runs again on the next call.
                 if (entity != null)
                 {
-                    CurrentCache[key] = entity;
-                    CacheKeys.Add(key);
+                    lock (CurrentCache)
+                    {
+                        CurrentCache[key] = entity;
+                        CacheKeys.Add(key);
+                    }
                 }
             }
             return entity;
@@ -740,9 +750,15 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         public void Dispose()
         {
-            foreach (var key in CacheKeys)
+            if (TemplateFile != null)
+                TemplateFile.Close();
+            lock (CurrentCache)
             {
-                CurrentCache.Remove(key);
+                foreach (var key in CacheKeys)
+                {
+                    CurrentCache.Remove(key);
+                }
+                CacheKeys.Clear();
             }
         }
     }

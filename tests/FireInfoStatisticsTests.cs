@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -261,10 +262,7 @@ namespace ZalteVex.Zenvarel.Tests
         [Fact]
         public void ExcelConfig_ReadsSheetsAndColumnsOfTheExport()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "ExcelExportConfig.xml"), Properties.Resources.ExcelExportConfig);
-            File.WriteAllBytes(Path.Combine(dir, "InfoReportTemplate.xls"), Properties.Resources.InfoReportTemplate);
+            WriteExcelConfig();
             using (var helper = new ExportExcelHelper())
             {
                 helper.InitConfig("InfoReportTemplate");
@@ -278,6 +276,35 @@ namespace ZalteVex.Zenvarel.Tests
                 Assert.Equal((14, "CreateTime"), (columns[14].OrderNo, columns[14].Field));
                 Assert.Equal((1, "Count"), (configs[2].Columns[0].OrderNo, configs[2].Columns[0].Field));
             }
+        }
+
+        [Fact]
+        public void ExcelExport_StreamStaysOpen_RowsPastOneSheetGoOnFreshCopies()
+        {
+            WriteExcelConfig();
+            // Sheet3 (one column B from row 2) takes 65534 rows per sheet; two more sheets follow.
+            var ds = new DataSet();
+            ds.Tables.Add(new DataTable("Sheet1"));
+            ds.Tables.Add(new DataTable("Sheet2"));
+            DataTable counts = ds.Tables.Add("Sheet3");
+            counts.Columns.Add("Count");
+            for (int i = 1; i <= 65534 * 2 + 2; i++) counts.Rows.Add(i.ToString());
+            using (var helper = new ExportExcelHelper())
+            {
+                helper.InitConfig("InfoReportTemplate");
+                IWorkbook book;
+                using (MemoryStream ms = helper.ExportToMS(ds)) book = new HSSFWorkbook(ms);
+                Assert.Equal(new[] { "65534", "131068", "131070" }, new[] { "Sheet3", "Sheet32", "Sheet33" }.Select(n => book.GetSheet(n).GetRow(n == "Sheet33" ? 2 : 65534).GetCell(1).ToString()));
+                Assert.Equal("", book.GetSheet("Sheet33").GetRow(3)?.GetCell(1)?.ToString() ?? "");
+            }
+        }
+
+        private static void WriteExcelConfig()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "ExcelExportConfig.xml"), Properties.Resources.ExcelExportConfig);
+            File.WriteAllBytes(Path.Combine(dir, "InfoReportTemplate.xls"), Properties.Resources.InfoReportTemplate);
         }
 
         private static InfoReport Report(long id, string account, string monitor = "塔A", string time = "2026-11-03 09:00:00", double lat = 30.0, string reply = null, string isFight = "已扑救")
