@@ -62,8 +62,9 @@ namespace ZalteVex.Zenvarel
         {
             FireInfoStatisticsForm form = new FireInfoStatisticsForm(m_application);
             // Passing the main form as owner makes the dialog modal to it. The call blocks until
-            // the dialog closes.
+            // the dialog closes; a closed dialog is not disposed by itself.
             form.ShowDialog(m_application.Form);//父窗体显示类似模式窗体
+            form.Dispose();
         }
          
 

@@ -58,9 +58,18 @@ namespace ZalteVex.Zenvarel
         public static void BeginStatistics(string savepath, string templatepath)
         {
 
-            // Open, write, save; saving always shuts Excel down afterwards.
-            OpenExcelWorkbook(templatepath);
-            DoWriteNormalWorksheet();
+            // Open, write, save; saving always shuts Excel down afterwards, and so does a failure
+            // to open or write.
+            try
+            {
+                OpenExcelWorkbook(templatepath);
+                DoWriteNormalWorksheet();
+            }
+            catch
+            {
+                KillExcelApp();
+                throw;
+            }
 
             SaveExcelWorkbook(savepath);
 

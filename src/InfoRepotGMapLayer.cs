@@ -67,9 +67,10 @@ namespace ZalteVex.Zenvarel
                         markImage.Save(imgFileName);
                     }
                     
-                    // Image.FromFile keeps the file open for as long as the image lives, and
-                    // cached images are never disposed here.
-                    img = Image.FromFile(imgFileName);
+                    // Image.FromFile keeps the file open for as long as the image lives, so the
+                    // cached image is a copy and the file is released at once.
+                    using (Image fileImage = Image.FromFile(imgFileName))
+                        img = new Bitmap(fileImage);
 
                     imageDict[indexImage.ToString()] = img;
                 }
