@@ -1,8 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.ComponentModel;
+using System.Data;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Windows.Forms;
 using iTextSharp.text.pdf;
 using Microsoft.Win32;
@@ -211,12 +214,55 @@ namespace ZalteVex.Zenvarel.Tests
         }
 
         [Fact]
+        public void ImageExport_BadUrlAndLastFilesTogether_CompleteOnce()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "zv-j5-img-" + Guid.NewGuid().ToString("N"));
+            string media = "http://127.0.0.1:" + ServerFixture.Port + "/ForestAll/files/";
+            try
+            {
+                // A relative URL first: the report's other file still downloads and the form completes once.
+                var done = new List<List<string>>();
+                var report = Report(1, "a");
+                report.mediaUrl = "files/none.png;" + media + "river1.png";
+                using (var form = new FormExportImage(new List<InfoReport> { report }, dir))
+                using (var timer = new System.Windows.Forms.Timer { Interval = 20000 })
+                {
+                    form.ExportImageCompleted += (s, e) => done.Add(e.Files);
+                    timer.Tick += (s, e) => { timer.Stop(); form.GetType().GetField("FileCount", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(form, 0); form.Close(); };
+                    timer.Start();
+                    form.ShowDialog();
+                }
+                Assert.Single(done);
+                Assert.Contains(done[0], f => f.EndsWith("river1.png") && File.Exists(f.Replace('\\', Path.DirectorySeparatorChar)));
+
+                // The last files of two reports finish together on pool threads: completion is raised once.
+                done.Clear();
+                var reports = new[] { 1, 2 }.Select(i => { var r = Report(i, "a", "塔" + i); r.mediaUrl = media + "fire1.png"; return r; }).ToList();
+                using (var form = new FormExportImage(reports, dir))
+                {
+                    form.ExportImageCompleted += (s, e) => done.Add(e.Files);
+                    Assert.NotEqual(IntPtr.Zero, form.Handle);
+                    var tokens = PlaybackTests.Field<List<DownloadFileUserToken>>(form, "userTokenList");
+                    var threads = tokens.Select(t => new Thread(() => RangerWindowTests.Call(form, "client_DownloadFileCompleted", t.Clients[0],
+                        new AsyncCompletedEventArgs(null, false, Tuple.Create(t.LocalFiles[0], t))))).ToList();
+                    threads.ForEach(t => t.Start());
+                    // Both handlers have counted down and wait on the UI thread before it runs either.
+                    SpinWait.SpinUntil(() => PlaybackTests.Field<int>(form, "FileCount") == 0, 5000);
+                    Thread.Sleep(300);
+                    Assert.True(ServerFixture.WaitFor(() => threads.All(t => !t.IsAlive), 5000));
+                }
+                Assert.Single(done);
+            }
+            finally
+            {
+                if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            }
+        }
+
+        [Fact]
         public void ExcelConfig_ReadsSheetsAndColumnsOfTheExport()
         {
-            string dir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
-            Directory.CreateDirectory(dir);
-            File.WriteAllText(Path.Combine(dir, "ExcelExportConfig.xml"), Properties.Resources.ExcelExportConfig);
-            File.WriteAllBytes(Path.Combine(dir, "InfoReportTemplate.xls"), Properties.Resources.InfoReportTemplate);
+            WriteExcelConfig();
             using (var helper = new ExportExcelHelper())
             {
                 helper.InitConfig("InfoReportTemplate");
@@ -230,6 +276,35 @@ namespace ZalteVex.Zenvarel.Tests
                 Assert.Equal((14, "CreateTime"), (columns[14].OrderNo, columns[14].Field));
                 Assert.Equal((1, "Count"), (configs[2].Columns[0].OrderNo, configs[2].Columns[0].Field));
             }
+        }
+
+        [Fact]
+        public void ExcelExport_StreamStaysOpen_RowsPastOneSheetGoOnFreshCopies()
+        {
+            WriteExcelConfig();
+            // Sheet3 (one column B from row 2) takes 65534 rows per sheet; two more sheets follow.
+            var ds = new DataSet();
+            ds.Tables.Add(new DataTable("Sheet1"));
+            ds.Tables.Add(new DataTable("Sheet2"));
+            DataTable counts = ds.Tables.Add("Sheet3");
+            counts.Columns.Add("Count");
+            for (int i = 1; i <= 65534 * 2 + 2; i++) counts.Rows.Add(i.ToString());
+            using (var helper = new ExportExcelHelper())
+            {
+                helper.InitConfig("InfoReportTemplate");
+                IWorkbook book;
+                using (MemoryStream ms = helper.ExportToMS(ds)) book = new HSSFWorkbook(ms);
+                Assert.Equal(new[] { "65534", "131068", "131070" }, new[] { "Sheet3", "Sheet32", "Sheet33" }.Select(n => book.GetSheet(n).GetRow(n == "Sheet33" ? 2 : 65534).GetCell(1).ToString()));
+                Assert.Equal("", book.GetSheet("Sheet33").GetRow(3)?.GetCell(1)?.ToString() ?? "");
+            }
+        }
+
+        private static void WriteExcelConfig()
+        {
+            string dir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "ExcelExportConfig.xml"), Properties.Resources.ExcelExportConfig);
+            File.WriteAllBytes(Path.Combine(dir, "InfoReportTemplate.xls"), Properties.Resources.InfoReportTemplate);
         }
 
         private static InfoReport Report(long id, string account, string monitor = "塔A", string time = "2026-11-03 09:00:00", double lat = 30.0, string reply = null, string isFight = "已扑救")
