@@ -114,6 +114,16 @@ namespace ZalteVex.Zenvarel.Tests
         }
 
         [Fact]
+        public void FormUser_EditReplyAfterDialogClosed_IsDropped()
+        {
+            var form = new FormUser(new UserInfo { id = 98, account = "r", nickname = "名" });
+            form.Show();
+            form.Dispose();
+            // The service's reply to an edit sent before the dialog was closed.
+            Call(form, "UserService_ModifyUserInfoEvent", "{\"result\":{\"code\":0,\"desc\":\"成功\"}}", EventArgs.Empty);
+        }
+
+        [Fact]
         public void Checks_ShowTheirMessageAndSendNothing()
         {
             using (var form = new FormUserAdmin())

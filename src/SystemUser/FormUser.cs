@@ -50,6 +50,11 @@ namespace ZalteVex.Zenvarel.SystemUser
         /// </summary>
         private void UserService_ModifyUserInfoEvent(object sender, EventArgs e)
         {
+            // As for the add result: a result that arrives after the form has closed is dropped.
+            if (this.IsDisposed || !this.IsHandleCreated)
+            {
+                return;
+            }
             Invoke(new MethodInvoker(delegate
             {
                 if (e != null)

@@ -153,6 +153,8 @@ namespace ZalteVex.Zenvarel.SystemUser
         }
         void UserService_ModifyUserInfoEvent(object sender, EventArgs e)
         {
+            if (IsDisposed) return;
+            if (!IsHandleCreated) return;
             this.Invoke(new MethodInvoker(() => {
                 if (e != null)
                 {
