@@ -14,7 +14,7 @@ using ZalteVex.Zenvarel.Utility;
 
 namespace ZalteVex.Zenvarel.Tests
 {
-    /// <summary>J8: GpsService against the server stand-in.</summary>
+    /// <summary>J8: GpsService and RestSharpHelper against the server stand-in.</summary>
     [Collection("server")]
     public class GpsServiceTests
     {
@@ -67,6 +67,21 @@ namespace ZalteVex.Zenvarel.Tests
                     foreach (var t in tracks.Where(t => (string)t["account"] == account).ToList()) t.Remove();
                 }
             }
+        }
+
+        [Fact]
+        public void RestSharpHelper_HeaderEntity_SentAsHeaders()
+        {
+            string url = "http://127.0.0.1:" + ServerFixture.Port + "/ForestAll/";
+            var header = new { account = "13700000098", areaCode = "510104" };
+            var users = RestSharpHelper.ExecuteJsonForGet<QueryResultInfo<ZenvarelUserInfo>>(url, "user/getProvinceUserList", new { areaCode = "51", onlineType = 0 }, header);
+            Assert.NotEmpty(users.list);
+            // The track stand-in takes the account and area of a record without them from the headers.
+            var reply = RestSharpHelper.ExecuteJsonForPost<JObject>(url, "gpsTrack/gpxUpload", new { title = "头部测试" }, header);
+            var tracks = (JArray)typeof(ForestAllServer.Server).GetField("m_tracks", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(m_fixture.Server);
+            var track = tracks.Single(t => (string)t["id"] == (string)reply["data"]["id"]);
+            track.Remove();
+            Assert.Equal(("13700000098", "510104"), ((string)track["account"], (string)track["AreaCode"]));
         }
 
         /// <summary>Runs the call and waits for the event it raises: (message, args).</summary>

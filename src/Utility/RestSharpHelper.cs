@@ -28,8 +28,10 @@ namespace ZalteVex.Zenvarel.Utility {
             request.RequestFormat = DataFormat.Json;
             request.DateFormat = "yyyy-MM-dd HH:mm:ss";
             if (headerEntity != null) {
-                //Json数据添加方式 header
-                request.AddParameter("application/json; charset=utf-8", headerEntity, ParameterType.HttpHeader);
+                //header：实体的每个属性作为一个请求头
+                foreach (var property in headerEntity.GetType().GetProperties()) {
+                    request.AddHeader(property.Name, System.Convert.ToString(property.GetValue(headerEntity)));
+                }
             }
 
             //Json数据添加方式 body
@@ -65,8 +67,10 @@ namespace ZalteVex.Zenvarel.Utility {
             request.AddHeader("Content-Type", "application/json");
             request.AddHeader("Accept", "application/json");
             if (headerEntity != null) {
-                //Json数据添加方式 header
-                request.AddParameter("application/json; charset=utf-8", headerEntity, ParameterType.HttpHeader);
+                //header：实体的每个属性作为一个请求头
+                foreach (var property in headerEntity.GetType().GetProperties()) {
+                    request.AddHeader(property.Name, System.Convert.ToString(property.GetValue(headerEntity)));
+                }
             }
 
             //Json数据添加方式 body
