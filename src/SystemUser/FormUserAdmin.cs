@@ -252,7 +252,7 @@ namespace ZalteVex.Zenvarel.SystemUser
             {
                 if (radioButtonMobile.Checked)
                 {
-                    Regex reg = new Regex("^((1[3,5,8][0-9])|(14[5,7])|(17[0,6,7,8])|(19[0-9]))\\d{8}$");
+                    Regex reg = new Regex("^((1[358][0-9])|(14[57])|(17[0678])|(19[0-9]))\\d{8}$");
                     if (!reg.IsMatch(account))
                     {
                         MessageBox.Show(this, "请输入用户账号-有效的手机号码", "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -321,6 +321,10 @@ namespace ZalteVex.Zenvarel.SystemUser
                                     MessageBox.Show(this, rst.message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
                             }
+                            else
+                            {
+                                MessageBox.Show(this, str, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                            }
                         }
                     }
                     else
@@ -363,6 +367,10 @@ namespace ZalteVex.Zenvarel.SystemUser
                                 {
                                     MessageBox.Show(this, rst.message, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                                 }
+                            }
+                            else
+                            {
+                                MessageBox.Show(this, str, "提示", MessageBoxButtons.OK, MessageBoxIcon.Information);
                             }
                         }
                     }
