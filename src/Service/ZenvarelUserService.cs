@@ -26,11 +26,24 @@ namespace ZalteVex.Zenvarel.Service
             // event.
             Task task = Task.Factory.StartNew(() =>
             {
-                QueryResultInfo<ZenvarelUserInfo> info = RestSharpHelper.ExecuteJsonForGet<QueryResultInfo<ZenvarelUserInfo>>(m_Url, getEntitiesSource, new
+                QueryResultInfo<ZenvarelUserInfo> info;
+                try
                 {
-                    areaCode = areaCode,
-                    onlineType = 0
-                });
+                    info = RestSharpHelper.ExecuteJsonForGet<QueryResultInfo<ZenvarelUserInfo>>(m_Url, getEntitiesSource, new
+                    {
+                        areaCode = areaCode,
+                        onlineType = 0
+                    });
+                }
+                catch (Exception ex)
+                {
+                    // A failed request raises the event with the error text as sender and null args.
+                    if (GetEntitiesEvent != null)
+                    {
+                        GetEntitiesEvent(ex.Message, null);
+                    }
+                    return;
+                }
                 if (GetEntitiesEvent != null)
                 {
                     GetEntitiesEvent(this, new ZenvarelEventArgs<QueryResultInfo<ZenvarelUserInfo>>(info));
@@ -46,11 +59,24 @@ namespace ZalteVex.Zenvarel.Service
         {
             Task task = Task.Factory.StartNew(() =>
             {
-                QueryResultInfo<ZenvarelUserInfo> info = RestSharpHelper.ExecuteJsonForGet<QueryResultInfo<ZenvarelUserInfo>>(m_Url, getEntitiesSource, new
+                QueryResultInfo<ZenvarelUserInfo> info;
+                try
                 {
-                    areaCode = areaCode,
-                    onlineType = onlineType
-                });
+                    info = RestSharpHelper.ExecuteJsonForGet<QueryResultInfo<ZenvarelUserInfo>>(m_Url, getEntitiesSource, new
+                    {
+                        areaCode = areaCode,
+                        onlineType = onlineType
+                    });
+                }
+                catch (Exception ex)
+                {
+                    // A failed request raises the event with the error text as sender and null args.
+                    if (GetEntitiesForOnlineEvent != null)
+                    {
+                        GetEntitiesForOnlineEvent(ex.Message, null);
+                    }
+                    return;
+                }
                 // Results go to GetEntitiesForOnlineEvent, so subscribers of GetEntitiesEvent
                 // never see this query.
                 if (GetEntitiesForOnlineEvent!=null)
