@@ -218,7 +218,7 @@ namespace ZalteVex.Zenvarel
         internal List<string> ExportImages(string folder)
         {
             List<string> files = new List<string>();
-            // 没有图片时下载窗体不会自行关闭
+            // 没有图片时不必打开下载窗体
             if (!m_Reports.Any(r => !string.IsNullOrEmpty(r.mediaUrl)))
                 return files;
             using (FormExportImage form = new FormExportImage(m_Reports, folder))
