@@ -23,7 +23,7 @@ using ZalteVex.Zenvarel.Model;
 namespace ZalteVex.Zenvarel.Tests
 {
     /// <summary>
-    /// J5: 火情综合统计 over the server stand-in's November 2026 reports, its three exports, and the
+    /// 火情综合统计 over the server stand-in's November 2026 reports, its three exports, and the
     /// filter / merge / Excel config rules it is built on.
     /// </summary>
     [Collection("server")]
@@ -94,7 +94,7 @@ namespace ZalteVex.Zenvarel.Tests
         [Fact]
         public void Exports_ExcelPicturesAndPdf_HoldTheRows()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "zv-j5-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "zv-excel-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(dir);
             // The export writes its config and template from the resources when they are missing.
             string reportDir = AppDomain.CurrentDomain.BaseDirectory + "Data\\ExcelReport"; // as ExportExcelHelper builds it
@@ -216,7 +216,7 @@ namespace ZalteVex.Zenvarel.Tests
         [Fact]
         public void ImageExport_BadUrlAndLastFilesTogether_CompleteOnce()
         {
-            string dir = Path.Combine(Path.GetTempPath(), "zv-j5-img-" + Guid.NewGuid().ToString("N"));
+            string dir = Path.Combine(Path.GetTempPath(), "zv-img-" + Guid.NewGuid().ToString("N"));
             string media = "http://127.0.0.1:" + ServerFixture.Port + "/ForestAll/files/";
             try
             {

@@ -14,13 +14,13 @@ using ZalteVex.Zenvarel.Model;
 namespace ZalteVex.Zenvarel.Tests
 {
     /// <summary>
-    /// J6: 上报信息 tool (hook, current tool, form at the view's corner, reset on close) and the report form
+    /// 上报信息 tool (hook, current tool, form at the view's corner, reset on close) and the report form
     /// against the server stand-in.
     /// </summary>
     [Collection("server")]
     public class InfoReportToolTests
     {
-        private const string FilesUrl = "http://127.0.0.1:18181/ForestAll/files/";
+        private static readonly string FilesUrl = "http://127.0.0.1:" + ServerFixture.Port + "/ForestAll/files/";
 
         public InfoReportToolTests(ServerFixture fixture) { }
 
@@ -122,7 +122,7 @@ namespace ZalteVex.Zenvarel.Tests
             PlaybackTests.Field<TextBox>(form, "txtPicture").Text = picture;
         }
 
-        /// <summary>The report list as J5 asks for it (signed-in user's area).</summary>
+        /// <summary>The report list as FireInfoStatisticsForm asks for it (signed-in user's area).</summary>
         private static List<InfoReport> ListReports()
         {
             var user = GlobeHelper.Instance.User;

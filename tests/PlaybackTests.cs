@@ -15,7 +15,7 @@ using ZalteVex.Zenvarel.Utility;
 namespace ZalteVex.Zenvarel.Tests
 {
     /// <summary>
-    /// J4: 回放 of the ranger window plays the loaded tracks on the current view's marker layer to the end of the
+    /// 回放 of the ranger window plays the loaded tracks on the current view's marker layer to the end of the
     /// longest one; 清除轨迹 empties that layer and the loaded tracks.
     /// </summary>
     public class PlaybackTests
@@ -35,7 +35,7 @@ namespace ZalteVex.Zenvarel.Tests
                 main.Show();
                 try
                 {
-                    // Loaded the way J2 does: GPX parsed by CheckConvertGpx, registered with GPSTrackingHelper.
+                    // Loaded the way LoadTrackMessageBoxForm does: GPX parsed by CheckConvertGpx, registered with GPSTrackingHelper.
                     var tracks = new Dictionary<SimpleTrackInfo, List<TrackRouteInfo>>
                     {
                         { Track("hly001", "张明", "2026-11-03"), Parse("track_hly001_20261103_8.gpx") },

@@ -15,7 +15,7 @@ using ZalteVex.Zenvarel.Utility;
 
 namespace ZalteVex.Zenvarel.Tests
 {
-    /// <summary>J1: the ranger window (area tree, rangers, on-line polling, markers).</summary>
+    /// <summary>The ranger window (area tree, rangers, on-line polling, markers).</summary>
     [Collection("server")]
     public class RangerWindowTests
     {

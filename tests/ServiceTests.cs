@@ -14,7 +14,7 @@ using ZalteVex.Zenvarel.Utility;
 
 namespace ZalteVex.Zenvarel.Tests
 {
-    /// <summary>J8: GpsService and RestSharpHelper against the server stand-in.</summary>
+    /// <summary>GpsService and RestSharpHelper against the server stand-in.</summary>
     [Collection("server")]
     public class GpsServiceTests
     {
@@ -45,7 +45,7 @@ namespace ZalteVex.Zenvarel.Tests
                 var (_, recordArgs) = Raise(h => service.UploadEvent += h, () => service.UploadGpsTrack(JsonConvert.SerializeObject(record)));
                 Assert.NotNull(recordArgs);
 
-                // The query J2's FormTrack sends for a clicked ranger.
+                // The query FormTrack sends for a clicked ranger.
                 string query = JsonConvert.SerializeObject(new { account, pac = "51", pageIndex = 1, pageSize = 10 });
                 var (listMsg, listArgs) = Raise(h => service.GetGpsTracListEvent += h, () => service.GetGpsTracList(query));
                 Assert.NotNull(listArgs);
@@ -53,7 +53,7 @@ namespace ZalteVex.Zenvarel.Tests
                 Assert.Equal((url, "测试巡护", new DateTime(2026, 11, 7, 9, 0, 0), TimeSpan.FromMinutes(30)),
                     (listed.url, listed.title, listed.date.Value, listed.endTime.Value - listed.startTime.Value));
 
-                // J2 loads it: download and parse as LoadTrackMessageBoxForm does.
+                // Load it: download and parse as LoadTrackMessageBoxForm does.
                 Assert.True(DownloadHelper.DownloadFile(listed.url, out string content));
                 var routes = GpsTrackerNMEA.CheckConvertGpx(content);
                 Assert.NotEmpty(routes);
@@ -96,7 +96,7 @@ namespace ZalteVex.Zenvarel.Tests
         }
     }
 
-    /// <summary>J8 rules: HttpHelper's failure path and the Kalman filter.</summary>
+    /// <summary>HttpHelper's failure path and the Kalman filter.</summary>
     public class ServiceRuleTests
     {
         [Fact]

@@ -15,11 +15,11 @@ using static ZalteVex.Zenvarel.Tests.RangerWindowTests;
 
 namespace ZalteVex.Zenvarel.Tests
 {
-    /// <summary>J2 + J3: track query, load and clear.</summary>
+    /// <summary>Track query, load and clear.</summary>
     [Collection("server")]
     public class TrackTests
     {
-        const string Files = "http://127.0.0.1:18181/ForestAll/files/";
+        static readonly string Files = "http://127.0.0.1:" + ServerFixture.Port + "/ForestAll/files/";
 
         /// <summary>Selects every track of the day in the load dialog and presses OK.</summary>
         static void LoadTracks(IApplication app, TrackListInfo day)

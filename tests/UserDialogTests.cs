@@ -16,7 +16,7 @@ using ZalteVex.Zenvarel.SystemUser;
 namespace ZalteVex.Zenvarel.Tests
 {
     /// <summary>
-    /// J7: the user dialogs driven through their controls and OK button, against the host's
+    /// The user dialogs driven through their controls and OK button, against the host's
     /// UserService / AreaCodeService stand-ins and the ForestAll server stand-in.
     /// </summary>
     [Collection("server")]
@@ -66,7 +66,7 @@ namespace ZalteVex.Zenvarel.Tests
                 Assert.NotNull(ranger);
                 Assert.Equal("测试护林员", ranger.realName);
                 Assert.Equal("510104", ranger.areaCode);
-                Assert.Equal(-1, ranger.userType);
+                Assert.Equal(UserType.FORESTER, ranger.userType);
             }
             finally
             {

@@ -81,7 +81,7 @@ namespace ZalteVex.Host
             }
             var click = m_args.FirstOrDefault(a => a.StartsWith("--click="));
             if (click != null)
-                BeginInvoke(new MethodInvoker(() => m_buttons.Where(b => (string)b.Name == click.Substring(8)).ToList().ForEach(b => b.PerformClick())));
+                BeginInvoke(new MethodInvoker(() => m_buttons.Where(b => b.Name == click.Substring(8)).ToList().ForEach(b => b.PerformClick())));
         }
 
         private string PluginPath()
