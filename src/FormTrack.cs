@@ -65,7 +65,6 @@ namespace ZalteVex.Zenvarel
         private void FormTrack_Load(object sender, EventArgs e)
         {
             FillUsers();
-            var userinfo = GlobeHelper.Instance.User;
             // The first load queries the logged-in user's own area at the pager's current page.
             QueryGpsTracList(GlobeHelper.Instance.User.pac);
         }
@@ -113,12 +112,10 @@ namespace ZalteVex.Zenvarel
                 // message text, not JSON.
                 if (e != null)
                 {
-                    string result = sender.ToString();
-                    var queryResult = result.JSONToObject<QueryResultInfo<GpsTrackInfo>>();
+                    var queryResult = sender.ToString().JSONToObject<QueryResultInfo<GpsTrackInfo>>();
                     if (queryResult.result.code == 0)
                     {
-                        var items = queryResult.list;
-                        FillData(items);
+                        FillData(queryResult.list);
                     }
                     else
                     {
@@ -172,7 +169,7 @@ namespace ZalteVex.Zenvarel
                     urlList.Add(dic[key][j].url);
                     // Lengths are divided by 1000 for the kilometre column, e.g. 2500 becomes 2.5.
                     // A missing length adds nothing.
-                    info.Length += dic[key][j].length.HasValue ? ((double)dic[key][j].length.Value) / 1000.0 : 0;
+                    info.Length += dic[key][j].length.HasValue ? dic[key][j].length.Value / 1000.0 : 0;
                     // The durations of the day's tracks are added up; a track without both times adds nothing.
                     if (dic[key][j].endTime.HasValue && dic[key][j].startTime.HasValue) info.TimeSpan = (info.TimeSpan ?? TimeSpan.Zero) + (dic[key][j].endTime.Value - dic[key][j].startTime.Value);
                 }
@@ -285,23 +282,23 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         private void QueryGpsTracList(string pac,string account=null)
         {
-            string paths = pac;
+            string pacPrefix = pac;
             // The area code is cut to its meaningful prefix before querying. For example, "430000"
             // becomes "43", "430100" becomes "4301", and any other code is sent whole.
-            if (paths.EndsWith("0000"))
-                paths = paths.Substring(0, 2);
-            else if (paths.EndsWith("00"))
-                paths = paths.Substring(0, 4);
+            if (pacPrefix.EndsWith("0000"))
+                pacPrefix = pacPrefix.Substring(0, 2);
+            else if (pacPrefix.EndsWith("00"))
+                pacPrefix = pacPrefix.Substring(0, 4);
             int size = pagerControl1.PageSize;
             int pageIndex = pagerControl1.PageIndex;
             string jsonStr = string.Empty;
             if (string.IsNullOrEmpty(account))
             {
-                jsonStr = new { pac = paths, pageIndex = pageIndex, pageSize = size }.ObjectToJSON();
+                jsonStr = new { pac = pacPrefix, pageIndex = pageIndex, pageSize = size }.ObjectToJSON();
             }
             else
             {
-                jsonStr = new { account = account, pac = paths, pageIndex = pageIndex, pageSize = size }.ObjectToJSON();
+                jsonStr = new { account = account, pac = pacPrefix, pageIndex = pageIndex, pageSize = size }.ObjectToJSON();
             }
             gpsService.GetGpsTracList(jsonStr);
         }

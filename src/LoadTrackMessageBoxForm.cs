@@ -108,7 +108,7 @@ namespace ZalteVex.Zenvarel
             }
             else
             {
-                System.Windows.Forms.MessageBox.Show((System.Windows.Forms.IWin32Window)this, "请选择相应的轨迹", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                System.Windows.Forms.MessageBox.Show(this, "请选择相应的轨迹", "信息提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
             }
         }
 
@@ -150,8 +150,7 @@ namespace ZalteVex.Zenvarel
                     {
                         foreach (var item in routesDict)
                         {
-                            var parms = item;
-                            pFeatureLayer.Add(parms);
+                            pFeatureLayer.Add(item);
                         }
                         // With several tracks the layer zooms to itself; a single track is zoomed
                         // to its own envelope below.
@@ -182,8 +181,7 @@ namespace ZalteVex.Zenvarel
                     {
                         foreach (var item in routesDict)
                         {
-                            var parms = item;
-                            ptLayer.Add(parms);
+                            ptLayer.Add(item);
                         }
                         // Same zoom rule as the line layer: the layer zooms only for more than one
                         // track.
@@ -217,8 +215,7 @@ namespace ZalteVex.Zenvarel
                     {
                         foreach (var item in routesDict)
                         {
-                            var parms = item;
-                            pFeatureLayerGMap.Add(parms);
+                            pFeatureLayerGMap.Add(item);
                         }
                         pFeatureLayerGMap.IsZoomToLayer = routesDict.Count > 1;
                         pFeatureLayerGMap.Refresh();
@@ -245,8 +242,7 @@ namespace ZalteVex.Zenvarel
                     {
                         foreach (var item in routesDict)
                         {
-                            var parms = item;
-                            ptLayer.Add(parms);
+                            ptLayer.Add(item);
                         }
                         ptLayer.IsZoomToLayer = routesDict.Count > 1;
                         ptLayer.Refresh();

@@ -53,7 +53,7 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         private ZenvarelUserService m_ZenvarelUserService = null;
 
-        private bool isRun = true;
+        private bool isFirstRun = true;
         /// <summary>
         /// 外层所有列表的人员信息（轨迹管理和设备回放管理）
         /// </summary>
@@ -259,20 +259,20 @@ namespace ZalteVex.Zenvarel
         {
             // Only the first call requests the area list. Every later call just restarts the poll
             // timer.
-            if (!isRun)
+            if (!isFirstRun)
             {
                 if (!timer1.Enabled)
                 {
                     timer1.Enabled = true;
                 }
             }
-            if (isRun)
+            if (isFirstRun)
             {
                 // This starts a chain of steps. The area list builds the tree, then the full
                 // ranger list fills it and enables the timer, and then each tick requests the
                 // on-line rangers.
                 m_AreaCodeService.GetEntities(GlobeHelper.Instance.User.pac);
-                isRun = false;
+                isFirstRun = false;
             }
         }
 
@@ -661,11 +661,10 @@ namespace ZalteVex.Zenvarel
                         {
                             try
                             {
-                                var zenvarelInfo = user;
-                                var avatarName = zenvarelInfo.avatar;
+                                var avatarName = user.avatar;
                                 // The indexer throws if the account has no node. The catch below
                                 // logs that error and moves on.
-                                var node = nodeDict[user.account] as TreeNode;
+                                var node = nodeDict[user.account];
                                 var path = AvatarImageHelper.GetAvatarPath(m_AvatarDir, avatarName);
                                 if (!string.IsNullOrEmpty(path) && File.Exists(path))
                                 {
@@ -673,15 +672,15 @@ namespace ZalteVex.Zenvarel
                                     if (File.Exists(path))
                                     {
                                         using (Image img = Image.FromFile(path))
-                                            imageList1.Images.Add(zenvarelInfo.onLineImageKey, new Bitmap(img));
+                                            imageList1.Images.Add(user.onLineImageKey, new Bitmap(img));
                                     }
                                     if (File.Exists(path2))
                                     {
                                         using (Image img = Image.FromFile(path2))
-                                            imageList1.Images.Add(zenvarelInfo.offLineImageKey, new Bitmap(img));
+                                            imageList1.Images.Add(user.offLineImageKey, new Bitmap(img));
                                     }
-                                    node.ImageKey = zenvarelInfo.offLineImageKey;
-                                    node.SelectedImageKey = zenvarelInfo.offLineImageKey;
+                                    node.ImageKey = user.offLineImageKey;
+                                    node.SelectedImageKey = user.offLineImageKey;
                                 }
                                 else
                                 {
@@ -804,8 +803,8 @@ namespace ZalteVex.Zenvarel
                                 {
                                     foreach (var c3 in childCountyNode.Nodes)
                                     {
-                                        var managementAreaNode = c3 as TreeNode;
-                                        SetZenvarelOnlineUser(managementAreaNode, list);
+                                        var userNode = c3 as TreeNode;
+                                        SetZenvarelOnlineUser(userNode, list);
                                     }
                                 }
                                 else if (childCountyNode.Tag is ZenvarelUserInfo)//护林员
@@ -823,19 +822,19 @@ namespace ZalteVex.Zenvarel
                 {
                     foreach (var c in childNode.Nodes)
                     {
-                        var countyNode = (TreeNode)c;
-                        if (countyNode.Tag is NodeInfo)//管理站
+                        var subNode = (TreeNode)c;
+                        if (subNode.Tag is NodeInfo)//管理站
                         {
-                            foreach (var c2 in countyNode.Nodes)
+                            foreach (var c2 in subNode.Nodes)
                             {
-                                var childCountyNode = (TreeNode)c2;
-                                SetZenvarelOnlineUser(childCountyNode, list);
+                                var userNode = (TreeNode)c2;
+                                SetZenvarelOnlineUser(userNode, list);
                             }
                             continue;
                         }
-                        else if (countyNode.Tag is ZenvarelUserInfo)//护林员
+                        else if (subNode.Tag is ZenvarelUserInfo)//护林员
                         {
-                            SetZenvarelOnlineUser(countyNode, list);
+                            SetZenvarelOnlineUser(subNode, list);
                             continue;
                         }
                     }
@@ -946,11 +945,10 @@ namespace ZalteVex.Zenvarel
                                 {
                                     if (countyNode.Nodes != null || countyNode.Nodes.Count > 0)
                                     {
-                                        foreach (TreeNode c2 in countyNode.Nodes)//市级公司下面管理站
+                                        foreach (TreeNode childCountyNode in countyNode.Nodes)//市级公司下面管理站
                                         {
-                                            if (c2.Tag is NodeInfo)//管理站
+                                            if (childCountyNode.Tag is NodeInfo)//管理站
                                             {
-                                                var childCountyNode = (TreeNode)c2;
                                                 var info4 = childCountyNode.Tag as NodeInfo;
                                                 if (info4 == null)
                                                 {
@@ -991,16 +989,15 @@ namespace ZalteVex.Zenvarel
                             // directly.
                             if (countyNode.Nodes == null || countyNode.Nodes.Count == 0)
                             {
-                                var statInListByCounty = list.Where(u => u.areaCode == info2.Code).ToList();
-                                BuildZenvarelUserNode(countyNode, statInListByCounty);
+                                var countyUsers = list.Where(u => u.areaCode == info2.Code).ToList();
+                                BuildZenvarelUserNode(countyNode, countyUsers);
                             }
                             else
                             {
                                 if (countyNode.Nodes != null || countyNode.Nodes.Count > 0)
                                 {
-                                    foreach (TreeNode c2 in countyNode.Nodes)//市级公司下面管理站
+                                    foreach (TreeNode childCountyNode in countyNode.Nodes)//市级公司下面管理站
                                     {
-                                        var childCountyNode = c2 as TreeNode;
                                         var info3 = childCountyNode.Tag as NodeInfo;
                                         if (info3 == null)
                                         {
@@ -1027,16 +1024,15 @@ namespace ZalteVex.Zenvarel
                 {
                     if (childNode.Nodes == null || childNode.Nodes.Count == 0)
                     {
-                        var statInListByCounty = list.Where(u => u.areaCode == info1.Code).ToList();
-                        BuildZenvarelUserNode(childNode, statInListByCounty);
+                        var countyUsers = list.Where(u => u.areaCode == info1.Code).ToList();
+                        BuildZenvarelUserNode(childNode, countyUsers);
                     }
                     else
                     {
                         if (childNode.Nodes != null || childNode.Nodes.Count > 0)
                         {
-                            foreach (TreeNode c2 in childNode.Nodes)//市级公司下面管理站
+                            foreach (TreeNode childCountyNode in childNode.Nodes)//市级公司下面管理站
                             {
-                                var childCountyNode = c2 as TreeNode;
                                 var info2 = childCountyNode.Tag as NodeInfo;
                                 if (info2 == null)
                                 {
@@ -1064,15 +1060,15 @@ namespace ZalteVex.Zenvarel
         /// nodeDict by account. Rebuilding a node for the same account replaces the dictionary
         /// entry.
         /// </summary>
-        private void BuildZenvarelUserNode(TreeNode countyNode, List<ZenvarelUserInfo> zenvarelUsers)
+        private void BuildZenvarelUserNode(TreeNode areaNode, List<ZenvarelUserInfo> zenvarelUsers)
         {
-            if (zenvarelUsers == null || countyNode == null)
+            if (zenvarelUsers == null || areaNode == null)
             {
                 return;
             }
             foreach (var zenvarelInfo in zenvarelUsers)
             {
-                if (zenvarelInfo.userType == -1)//护林员
+                if (zenvarelInfo.userType == UserType.FORESTER)//护林员
                 {
                     TreeNode zenvarelNode = new TreeNode(zenvarelInfo.realName);
                     zenvarelNode.ForeColor = Color.Gray;
@@ -1118,7 +1114,7 @@ namespace ZalteVex.Zenvarel
                         }
                         catch (Exception ex)
                         {
-                            Debug.WriteLine(ex.Message + "\r\n" + ex.StackTrace);
+                            Debug.WriteLine(ex.Message + Constant.ENTER + ex.StackTrace);
                         }
                     }
                     else
@@ -1127,13 +1123,12 @@ namespace ZalteVex.Zenvarel
                         zenvarelNode.ImageIndex =
                         zenvarelNode.SelectedImageIndex = 0;
                     }
-                    countyNode.Nodes.Add(zenvarelNode);
+                    areaNode.Nodes.Add(zenvarelNode);
                 }
                 else
                 {
                     // Non-ranger user types are reported only as their numeric value.
-                    int t = (int)zenvarelInfo.userType;
-                    System.Diagnostics.Debug.WriteLine("-> ZenvarelUser.userType=" + t);
+                    System.Diagnostics.Debug.WriteLine("-> ZenvarelUser.userType=" + zenvarelInfo.userType);
                 }
             }
 
@@ -1392,14 +1387,14 @@ namespace ZalteVex.Zenvarel
             // full FullPath. This works only because area and ranger nodes set Name to the same
             // text as their label. For example, "Area\County\Zhang" finds every node named
             // "Zhang", and keeps only the one whose FullPath is exactly that string.
-            var ff = fullPath.Split(new string[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
-            if (ff.Length > 0)
+            var segments = fullPath.Split(new string[] { @"\" }, StringSplitOptions.RemoveEmptyEntries);
+            if (segments.Length > 0)
             {
-                var last = ff[ff.Length - 1];
-                var nodes2 = nodes.Find(last, true);
-                if (nodes2.Length > 0)
+                var last = segments[segments.Length - 1];
+                var matches = nodes.Find(last, true);
+                if (matches.Length > 0)
                 {
-                    foreach (var node in nodes2)
+                    foreach (var node in matches)
                     {
                         if (node.FullPath == fullPath)
                         {
