@@ -93,8 +93,7 @@ namespace ZalteVex.Zenvarel {
         }
 
         private void exportNewPoint (float speed, double longitude, double latitude, DateTime timestamp) {
-            GPSSingleData gps = new GPSSingleData(speed, longitude, latitude, timestamp);
-            this.gps = gps;
+            this.gps = new GPSSingleData(speed, longitude, latitude, timestamp);
         }
 
         public GPSSingleData getNewPoint () {

@@ -118,15 +118,15 @@ namespace ZalteVex.Zenvarel.Utility
     public class TrackInfoItem
     {
         //track info
-        SimpleTrackInfo _TrackRouteInfo;
+        SimpleTrackInfo _TrackInfo;
         List<TrackRouteInfo> _TrackRoutes;
         /// <summary>
         /// 轨迹信息
         /// </summary>
         public SimpleTrackInfo TrackInfo
         {
-            get { return _TrackRouteInfo; }
-            set { _TrackRouteInfo = value; }
+            get { return _TrackInfo; }
+            set { _TrackInfo = value; }
         }
         /// <summary>
         /// 轨迹内容
@@ -147,8 +147,7 @@ namespace ZalteVex.Zenvarel.Utility
                 // added.
                 if (TrackInfo != null)
                 {
-                    var str = string.Format("{0}_{1}", TrackInfo.Account, TrackInfo.Date);
-                    return str;
+                    return string.Format("{0}_{1}", TrackInfo.Account, TrackInfo.Date);
                 }
                 return "";
             }

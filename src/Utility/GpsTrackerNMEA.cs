@@ -75,9 +75,8 @@ namespace ZalteVex.Zenvarel.Utility
                 // throw and end in the null return below, so one bad point discards the whole
                 // track.
                 doc.LoadXml(msg);
-                XmlNode xn = doc.DocumentElement;
 
-                ParsingGPXChildren(xn, resultInfo);
+                ParsingGPXChildren(doc.DocumentElement, resultInfo);
 
                 if (resultInfo.Count > 0)
                 {
@@ -89,11 +88,11 @@ namespace ZalteVex.Zenvarel.Utility
                         if (resultInfo[i].Time.Contains("T") && resultInfo[i].Time.Contains("Z"))
                         {
                             int index = 0, index2;
-                            index2 = resultInfo[i].Time.ToString().IndexOf('T', index);
-                            var firstStr = resultInfo[i].Time.ToString().Substring(index, index2 - index);
+                            index2 = resultInfo[i].Time.IndexOf('T', index);
+                            var firstStr = resultInfo[i].Time.Substring(index, index2 - index);
                             index = index2 + 1;
-                            index2 = resultInfo[i].Time.ToString().IndexOf('Z', index);
-                            var lastStr = resultInfo[i].Time.ToString().Substring(index, index2 - index);
+                            index2 = resultInfo[i].Time.IndexOf('Z', index);
+                            var lastStr = resultInfo[i].Time.Substring(index, index2 - index);
                             resultInfo[i].Time = firstStr + " " + lastStr;
 
                         }
@@ -125,10 +124,10 @@ namespace ZalteVex.Zenvarel.Utility
                     double lon = double.Parse(xnod.Attributes["lon"].Value);
                     double ele = double.Parse(xnod.FirstChild.FirstChild.Value);
                     string time = xnod.FirstChild.NextSibling.FirstChild.Value;
-                    arrayLat.Add((double)lat);
-                    arrayLon.Add((double)lon);
-                    arrayEle.Add((double)ele);
-                    arrayTime.Add((string)time);
+                    arrayLat.Add(lat);
+                    arrayLon.Add(lon);
+                    arrayEle.Add(ele);
+                    arrayTime.Add(time);
                 }
                 else
                 {

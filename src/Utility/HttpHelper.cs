@@ -41,7 +41,7 @@ namespace ZalteVex.Zenvarel.Utility {
             Header.Add("Device-Type", "2");
             AddUserHeaders(Header, account, areaCode);
 
-            Header.Add("deviceCode", "2");//车机hlt=1  手机hlt=2
+            Header.Add(Constant.HTTP_HEAD_DEVICE_CODE, "2");//车机hlt=1  手机hlt=2
             Header.Add("Api-Version", "1.0");
             request.Headers = Header;
             // ContentLength is the UTF-8 byte count, not the character count, so non-ASCII text is
@@ -171,8 +171,8 @@ namespace ZalteVex.Zenvarel.Utility {
 
         // Account headers are sent only when an account is given (a user is logged in).
         private static void AddUserHeaders (WebHeaderCollection header, string account, string areaCode) {
-            if (account != null) header.Add("account", account);
-            if (areaCode != null) header.Add("areaCode", areaCode);
+            if (account != null) header.Add(Constant.HTTP_HEAD_ACCOUNT, account);
+            if (areaCode != null) header.Add(Constant.HTTP_HEAD_AREA_CORD, areaCode);
         }
     }
 }

@@ -182,8 +182,7 @@ namespace ZalteVex.Zenvarel.Utility {
         private static T RosolveResponse<T> (IRestResponse response) {
             //返回JSON格式
             if (response.StatusCode == System.Net.HttpStatusCode.OK) {
-                T result = Newtonsoft.Json.JsonConvert.DeserializeObject<T>(response.Content);
-                return result;
+                return Newtonsoft.Json.JsonConvert.DeserializeObject<T>(response.Content);
             }
             return default(T);
         }

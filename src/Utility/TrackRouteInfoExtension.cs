@@ -17,8 +17,7 @@ namespace ZalteVex.Zenvarel.Utility
             // ArgumentNullException, and a null entry throws NullReferenceException when its Point
             // is read.
             var list = routes.Select(it => it.Point).ToList();
-            PolylineGeometry PGRoute = new PolylineGeometry(list);
-            return PGRoute;
+            return new PolylineGeometry(list);
         }
     }
 }

@@ -32,15 +32,15 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         {
             foreach (var item in m_dataList)
             {
-                var avatar = item.Key;
+                var userInfo = item.Key;
                 var trackRouteInfo = item.Value;
-                var url = GetAvatarFile(avatar.onLineImageKey);
+                var url = GetAvatarFile(userInfo.onLineImageKey);
                 if (!File.Exists(url))
                 {
                     using (var image = Zenvarel.Properties.Resources.Zenvarel32)
                         image.Save(url);
                 }
-                CreateMarker(overlay, url, trackRouteInfo, avatar.realName);
+                CreateMarker(overlay, url, trackRouteInfo, userInfo.realName);
             }
         }
 
@@ -55,16 +55,15 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             return file;
         }
 
-        private void CreateMarker(GMapOverlay overlay, string imageUrl, TrackRouteInfo pStartFeature, string name = "")
+        private void CreateMarker(GMapOverlay overlay, string imageUrl, TrackRouteInfo trackRouteInfo, string name = "")
         {
             if (!string.IsNullOrEmpty(imageUrl))
             {
-                var icon = imageUrl;
-                var image = System.Drawing.Image.FromFile(icon);
-                var marker = new GMapMarkerLabelImage(new PointLatLng(pStartFeature.Point.Latitude, pStartFeature.Point.Longitude), image);
-                marker.ToolTipText = GetDescription(pStartFeature);
+                var image = System.Drawing.Image.FromFile(imageUrl);
+                var marker = new GMapMarkerLabelImage(new PointLatLng(trackRouteInfo.Point.Latitude, trackRouteInfo.Point.Longitude), image);
+                marker.ToolTipText = GetDescription(trackRouteInfo);
                 marker.ToolTip.Format.Alignment = StringAlignment.Near;
-                marker.Tag = pStartFeature;
+                marker.Tag = trackRouteInfo;
                 marker.LabelInfo = name;
                 overlay.Markers.Add(marker);
             }

@@ -53,24 +53,22 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         /// </summary>
         /// <param name="doc"></param>
         /// <param name="imageUrl"></param>
-        /// <param name="pStartFeature"></param>
-        private void CreateMarker(SharpKml.Dom.Document doc, string imageUrl, TrackRouteInfo pStartFeature, string name = "")
+        /// <param name="trackRouteInfo"></param>
+        private void CreateMarker(SharpKml.Dom.Document doc, string imageUrl, TrackRouteInfo trackRouteInfo, string name = "")
         {
 
             Placemark startMark = new Placemark();
             startMark.Name = name;
-            startMark.Description = new Description() { Text = GetDescription(pStartFeature) };
-            startMark.Geometry = pStartFeature.Point.ToKmlPoint();
+            startMark.Description = new Description() { Text = GetDescription(trackRouteInfo) };
+            startMark.Geometry = trackRouteInfo.Point.ToKmlPoint();
             // With an empty imageUrl the placemark is never added to the document.
             if (!String.IsNullOrEmpty(imageUrl))
             {
-                string url = imageUrl;
                 // The style key comes from the object hash code, so two points with the same hash
                 // share one style entry.
-                string kmlStyleKey = pStartFeature.GetHashCode() + "_Style";
-                KmlStyleHelper.AddIconStyle(doc, new Uri(url), kmlStyleKey, 0.8);
-                var kmlStyleUrl = new Uri("#" + kmlStyleKey, UriKind.Relative);
-                startMark.StyleUrl = kmlStyleUrl;
+                string kmlStyleKey = trackRouteInfo.GetHashCode() + "_Style";
+                KmlStyleHelper.AddIconStyle(doc, new Uri(imageUrl), kmlStyleKey, 0.8);
+                startMark.StyleUrl = new Uri("#" + kmlStyleKey, UriKind.Relative);
                 doc.AddFeature(startMark);
             }
         }

@@ -42,11 +42,11 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         {
             foreach (var item in m_dataList)
             {
-                var avatar = item.Key;
+                var simpleTrackInfo = item.Key;
                 var trackRoute = item.Value;
                 var geoPointList = trackRoute.Select(it => it.Point).ToList();
                 var list = geoPointList.ToGMapPointList();
-                var line = new GMapRoute(list, avatar.Title);
+                var line = new GMapRoute(list, simpleTrackInfo.Title);
                 line.Stroke = StrokePen;
                 overlay.Routes.Add(line);
             }

@@ -36,7 +36,7 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         {
             foreach (var item in m_dataList)
             {
-                var avatar = item.Key;
+                var simpleTrackInfo = item.Key;
                 var trackRoute = item.Value;
                 TrackRouteInfo startTrackRouteInfo = null;
                 TrackRouteInfo endTrackRouteInfo = null;
@@ -51,8 +51,8 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                     startTrackRouteInfo = trackRoute[0];
                     endTrackRouteInfo = trackRoute[trackRoute.Count - 1];
                 }
-                CreateMarker(overlay, avatar.Avatar, startTrackRouteInfo, "起点");
-                CreateMarker(overlay, avatar.Avatar, endTrackRouteInfo, "终点");
+                CreateMarker(overlay, simpleTrackInfo.Avatar, startTrackRouteInfo, "起点");
+                CreateMarker(overlay, simpleTrackInfo.Avatar, endTrackRouteInfo, "终点");
             }
         }
 
@@ -61,7 +61,7 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             return "";
         }
 
-        private void CreateMarker(GMapOverlay overlay, string imageUrl, TrackRouteInfo pStartFeature, string name = "")
+        private void CreateMarker(GMapOverlay overlay, string imageUrl, TrackRouteInfo trackRouteInfo, string name = "")
         {
             var icon = "";
             if (!string.IsNullOrEmpty(imageUrl))
@@ -80,10 +80,10 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             }
             // Read through a copy in memory, so the file stays free for the next marker's save.
             var image = System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(icon)));
-            var marker = new GMapMarkerLabelImage(new PointLatLng(pStartFeature.Point.Latitude, pStartFeature.Point.Longitude), image);
-            marker.ToolTipText = GetDescription(pStartFeature);
+            var marker = new GMapMarkerLabelImage(new PointLatLng(trackRouteInfo.Point.Latitude, trackRouteInfo.Point.Longitude), image);
+            marker.ToolTipText = GetDescription(trackRouteInfo);
             marker.ToolTip.Format.Alignment = StringAlignment.Near;
-            marker.Tag = pStartFeature;
+            marker.Tag = trackRouteInfo;
             marker.LabelInfo = name;
             overlay.Markers.Add(marker);
         }

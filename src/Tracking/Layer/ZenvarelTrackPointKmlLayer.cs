@@ -31,7 +31,7 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         {
             foreach (var item in m_dataList)
             {
-                var avatar = item.Key;
+                var simpleTrackInfo = item.Key;
                 var trackRoute = item.Value;
                 TrackRouteInfo startTrackRouteInfo = null;
                 TrackRouteInfo endTrackRouteInfo = null;
@@ -46,8 +46,8 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                     startTrackRouteInfo = trackRoute[0];
                     endTrackRouteInfo = trackRoute[trackRoute.Count - 1];
                 }
-                CreateMarker(doc, avatar.Avatar, startTrackRouteInfo, "起点");
-                CreateMarker(doc, avatar.Avatar, endTrackRouteInfo, "终点");
+                CreateMarker(doc, simpleTrackInfo.Avatar, startTrackRouteInfo, "起点");
+                CreateMarker(doc, simpleTrackInfo.Avatar, endTrackRouteInfo, "终点");
             }
         }
 
@@ -57,15 +57,15 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
         }
 
 
-        private void CreateMarker(SharpKml.Dom.Document doc, string imageUrl, TrackRouteInfo pStartFeature, string name = "")
+        private void CreateMarker(SharpKml.Dom.Document doc, string imageUrl, TrackRouteInfo trackRouteInfo, string name = "")
         {
             var placemark = new Placemark();
             placemark.Name = name;
-            placemark.Description = new Description { Text = GetDescription(pStartFeature) };
+            placemark.Description = new Description { Text = GetDescription(trackRouteInfo) };
 
-            placemark.Geometry = pStartFeature.Point.ToKmlPoint();
+            placemark.Geometry = trackRouteInfo.Point.ToKmlPoint();
             var icon = "";
-            var styleId = pStartFeature.GetHashCode() + "_Style";
+            var styleId = trackRouteInfo.GetHashCode() + "_Style";
             if (!string.IsNullOrEmpty(imageUrl))
             {
                 icon = Path.Combine(IconsFolder, Path.GetFileName(imageUrl));
@@ -81,8 +81,7 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
                 icon = defaultImageFile;
             }
             KmlStyleHelper.AddIconStyle(doc, new Uri(icon), styleId, 0.8);
-            var styleUrl = new Uri("#" + styleId, UriKind.Relative);
-            placemark.StyleUrl = styleUrl;
+            placemark.StyleUrl = new Uri("#" + styleId, UriKind.Relative);
             doc.AddFeature(placemark);
         }
 

@@ -50,16 +50,15 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             return file;
         }
 
-        private void CreateMarker(GMapOverlay overlay, string imageUrl, ZenvarelUserInfo pStartFeature, string name = "")
+        private void CreateMarker(GMapOverlay overlay, string imageUrl, ZenvarelUserInfo userInfo, string name = "")
         {
             if (!string.IsNullOrEmpty(imageUrl))
             {
-                var icon = imageUrl;
-                var image = System.Drawing.Image.FromFile(icon);
-                var marker = new GMapMarkerLabelImage(new PointLatLng(pStartFeature.latitude, pStartFeature.longitude), image);
-                marker.ToolTipText = GetDescription(pStartFeature);
+                var image = System.Drawing.Image.FromFile(imageUrl);
+                var marker = new GMapMarkerLabelImage(new PointLatLng(userInfo.latitude, userInfo.longitude), image);
+                marker.ToolTipText = GetDescription(userInfo);
                 marker.ToolTip.Format.Alignment = StringAlignment.Near;
-                marker.Tag = pStartFeature;
+                marker.Tag = userInfo;
                 marker.LabelInfo = name;
                 overlay.Markers.Add(marker);
             }

@@ -45,20 +45,18 @@ namespace ZalteVex.Zenvarel.Tracking.Layer
             return file;
         }
 
-        private void CreateMarker(SharpKml.Dom.Document doc, string imageUrl, ZenvarelUserInfo pStartFeature, string name = "")
+        private void CreateMarker(SharpKml.Dom.Document doc, string imageUrl, ZenvarelUserInfo userInfo, string name = "")
         {
             var placemark = new Placemark();
             placemark.Name = name;
-            placemark.Description = new Description { Text = GetDescription(pStartFeature) };
+            placemark.Description = new Description { Text = GetDescription(userInfo) };
 
-            placemark.Geometry = new GeoCoordinate(pStartFeature.longitude, pStartFeature.latitude).ToKmlPoint();
+            placemark.Geometry = new GeoCoordinate(userInfo.longitude, userInfo.latitude).ToKmlPoint();
             if (!string.IsNullOrEmpty(imageUrl))
             {
-                var icon = imageUrl;
-                var styleId = pStartFeature.GetHashCode() + "_Style";
-                KmlStyleHelper.AddIconStyle(doc, new Uri(icon), styleId, 0.8);
-                var styleUrl = new Uri("#" + styleId, UriKind.Relative);
-                placemark.StyleUrl = styleUrl;
+                var styleId = userInfo.GetHashCode() + "_Style";
+                KmlStyleHelper.AddIconStyle(doc, new Uri(imageUrl), styleId, 0.8);
+                placemark.StyleUrl = new Uri("#" + styleId, UriKind.Relative);
                 doc.AddFeature(placemark);
             }
         }

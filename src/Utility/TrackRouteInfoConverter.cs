@@ -1,7 +1,7 @@
 using ZalteVex.Zenvarel.Entity;
 
 namespace ZalteVex.Zenvarel.Utility {
-    internal static class ObjectStuff {
+    internal static class TrackRouteInfoConverter {
         /// <summary>
         /// 将轨迹转换为GPS点
         /// </summary>
