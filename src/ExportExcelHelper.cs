@@ -25,8 +25,7 @@ namespace ZalteVex.Zenvarel
 
         private string GetTemplateFile(string path)
         {
-            string rfile = CONFIG_FILE_DIR + "\\" + path;
-            return rfile;
+            return CONFIG_FILE_DIR + "\\" + path;
         }
 
         private static readonly string CONFIG_FILE_PATH = CONFIG_FILE_DIR + "\\ExcelExportConfig.xml";
@@ -233,15 +232,14 @@ namespace ZalteVex.Zenvarel
             Dictionary<int, int> dictColumnWidth = new Dictionary<int, int>();
             foreach (ExportExcelConfigColumn conlumn in config.Columns)
             {
-                ExportExcelConfigColumn innerConlumn = conlumn;
                 // Width is counted in GBK (code page 936) bytes, so a CJK character counts as 2. A
                 // header "合计" gives width 4 and a sheet width of (4+1)*256.
-                if (!string.IsNullOrEmpty(innerConlumn.DefaultWidth) && int.TryParse(innerConlumn.DefaultWidth, out int defaultWidth))
-                    dictColumnWidth[innerConlumn.OrderNo] = defaultWidth;
-                else if (!string.IsNullOrEmpty(innerConlumn.HeadText))
-                    dictColumnWidth[innerConlumn.OrderNo] = Encoding.GetEncoding(936).GetBytes(innerConlumn.HeadText).Length;
+                if (!string.IsNullOrEmpty(conlumn.DefaultWidth) && int.TryParse(conlumn.DefaultWidth, out int defaultWidth))
+                    dictColumnWidth[conlumn.OrderNo] = defaultWidth;
+                else if (!string.IsNullOrEmpty(conlumn.HeadText))
+                    dictColumnWidth[conlumn.OrderNo] = Encoding.GetEncoding(936).GetBytes(conlumn.HeadText).Length;
                 else
-                    dictColumnWidth[innerConlumn.OrderNo] = 2;
+                    dictColumnWidth[conlumn.OrderNo] = 2;
             }
             int index = 0;
             int sheetNo = 1;
@@ -295,18 +293,17 @@ namespace ZalteVex.Zenvarel
                         IRow titleRow = sheet.CreateRow(index);
                         ICellStyle titleStyle = workbook.CreateCellStyle();
                         titleStyle.Alignment = HorizontalAlignment.Center;
-                        IFont headfont = workbook.CreateFont();
-                        headfont.FontHeightInPoints = 10;
-                        headfont.Boldweight = 700;
-                        titleStyle.SetFont(headfont);
+                        IFont titleFont = workbook.CreateFont();
+                        titleFont.FontHeightInPoints = 10;
+                        titleFont.Boldweight = 700;
+                        titleStyle.SetFont(titleFont);
 
                         foreach (ExportExcelConfigColumn column in config.Columns)
                         {
-                            ExportExcelConfigColumn innerColumn = column;
-                            titleRow.CreateCell(innerColumn.OrderNo).SetCellValue(innerColumn.HeadText);
+                            titleRow.CreateCell(column.OrderNo).SetCellValue(column.HeadText);
                             //设置TITLE样式和列宽度
-                            titleRow.GetCell(innerColumn.OrderNo).CellStyle = titleStyle;
-                            sheet.SetColumnWidth(innerColumn.OrderNo, (dictColumnWidth[innerColumn.OrderNo] + 1) * 256);//设置列宽
+                            titleRow.GetCell(column.OrderNo).CellStyle = titleStyle;
+                            sheet.SetColumnWidth(column.OrderNo, (dictColumnWidth[column.OrderNo] + 1) * 256);//设置列宽
                         }
                         index++;
                     }
@@ -355,7 +352,7 @@ namespace ZalteVex.Zenvarel
                     {
                         for (int i = 0; i < dataRow.Cells.Count; i++)
                         {
-                            dataRow.Cells[i].CellStyle = (ICellStyle)lstOldCellStyle[i];
+                            dataRow.Cells[i].CellStyle = lstOldCellStyle[i];
                         }
                     }
                 }
@@ -372,11 +369,9 @@ namespace ZalteVex.Zenvarel
                 int iStartNum = 0;
                 foreach (ExportExcelConfigColumn column in config.Columns)
                 {
-                    ExportExcelConfigColumn innerColumn = column;
-
-                    if (innerColumn.SumColumn.HasValue && innerColumn.SumColumn.Value == 1)
+                    if (column.SumColumn.HasValue && column.SumColumn.Value == 1)
                     {
-                        dictSums.Add(innerColumn.Field, 0.00m);
+                        dictSums.Add(column.Field, 0.00m);
                         continue;
 
                     }
@@ -409,13 +404,12 @@ namespace ZalteVex.Zenvarel
                 #region 设置统计行列宽度
                 foreach (ExportExcelConfigColumn column in config.Columns)
                 {
-                    ExportExcelConfigColumn innerColumn = column;
-                    ICell cell = dataRow.CreateCell(innerColumn.OrderNo);
-                    if (dictSums.Keys.Contains(innerColumn.Field))
+                    ICell cell = dataRow.CreateCell(column.OrderNo);
+                    if (dictSums.Keys.Contains(column.Field))
                     {
                         // Totals are written as text, not numbers, so Excel will not use them in
                         // formulas as numeric cells.
-                        cell.SetCellValue(dictSums[innerColumn.Field].ToString());
+                        cell.SetCellValue(dictSums[column.Field].ToString());
                     }
                     else
                     {
@@ -445,7 +439,7 @@ namespace ZalteVex.Zenvarel
                     {
                         for (int i = 0; i < dataRow.Cells.Count; i++)
                         {
-                            dataRow.Cells[i].CellStyle = (ICellStyle)lstOldCellStyle[i];
+                            dataRow.Cells[i].CellStyle = lstOldCellStyle[i];
                         }
                     }
                 }
@@ -613,8 +607,7 @@ namespace ZalteVex.Zenvarel
                         // Removal errors are ignored, for example when no sheet has config.Name.
                         try
                         {
-                            int index = workbook.GetSheetIndex(config.Name);
-                            workbook.RemoveSheetAt(index);
+                            workbook.RemoveSheetAt(workbook.GetSheetIndex(config.Name));
                             workbook.FirstVisibleTab = 0;
                         }
                         catch { }

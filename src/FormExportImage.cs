@@ -172,7 +172,6 @@ namespace ZalteVex.Zenvarel
             {
                 try
                 {
-                    var userToken = Convert.ToInt32(item.UserState);
                     // After the user cancels, the UI is left alone and no completion event is
                     // raised.
                     if (this.IsDisposed || !this.IsHandleCreated || this.userCancel) return;
@@ -197,7 +196,7 @@ namespace ZalteVex.Zenvarel
                 }
                 catch (Exception ex)
                 {
-                    Debug.WriteLine(ex.Message + "\r\n" + ex.StackTrace);
+                    Debug.WriteLine(ex.Message + Constant.ENTER + ex.StackTrace);
                 }
             }
         }

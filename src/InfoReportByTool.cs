@@ -71,7 +71,7 @@ namespace ZalteVex.Zenvarel
 
                     // The handler must clear m_form, or the next click would reuse a disposed
                     // form.
-                    m_form.FormClosing += new System.Windows.Forms.FormClosingEventHandler(m_formVideoSurveillanceLinkage_FormClosing);
+                    m_form.FormClosing += new System.Windows.Forms.FormClosingEventHandler(m_form_FormClosing);
                     m_form.Show(m_application.Form);
                 }
                 m_checked = true;
@@ -83,7 +83,7 @@ namespace ZalteVex.Zenvarel
         /// <summary>
         /// Reverses OnClick: stops the hook, drops the form and unchecks the tool.
         /// </summary>
-        private void m_formVideoSurveillanceLinkage_FormClosing(object sender, FormClosingEventArgs e)
+        private void m_form_FormClosing(object sender, FormClosingEventArgs e)
         {
             (m_application as IHookOperation).StopHook();
             m_form.Dispose();

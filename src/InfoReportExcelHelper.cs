@@ -39,15 +39,15 @@ namespace ZalteVex.Zenvarel
         /// <summary>
         /// Must be set before BeginStatistics runs.
         /// </summary>
-        private static List<InfoReportExcelRow> lc;
+        private static List<InfoReportExcelRow> m_DataSource;
         /// <summary>
         /// 数据源  防火信息
         /// 使用前赋值
         /// </summary>
         public static List<InfoReportExcelRow> DataSource
         {
-            get { return lc; }
-            set { lc = value; }
+            get { return m_DataSource; }
+            set { m_DataSource = value; }
         }
 
         /// <summary>
@@ -119,11 +119,11 @@ namespace ZalteVex.Zenvarel
 
                 // Quit alone may leave the process running, so processes started inside a recorded
                 // window are killed.
-                System.Diagnostics.Process[] myProcess = System.Diagnostics.Process.GetProcessesByName("Excel");
+                System.Diagnostics.Process[] excelProcesses = System.Diagnostics.Process.GetProcessesByName("Excel");
 
-                foreach (System.Diagnostics.Process i in myProcess)
+                foreach (System.Diagnostics.Process process in excelProcesses)
                 {
-                    DateTime startTime = i.StartTime;
+                    DateTime startTime = process.StartTime;
                     for (int ii = StartTimeList.Count - 1; ii >= 0; ii--)
                     {
                         var infoitem = StartTimeList[ii];
@@ -131,7 +131,7 @@ namespace ZalteVex.Zenvarel
                         // just before and after creation; each window is used at most once.
                         if (startTime >= infoitem.beforetime && startTime <= infoitem.aftertime)
                         {
-                            i.Kill();
+                            process.Kill();
                             StartTimeList.Remove(infoitem);
                             break;
                         }
@@ -226,11 +226,11 @@ namespace ZalteVex.Zenvarel
                 }
                 catch (Exception err)
                 {
-                    string savrfilepath = Path.GetFileNameWithoutExtension(path);
+                    string fileNameWithoutExtension = Path.GetFileNameWithoutExtension(path);
                     // On failure, for example a locked target file, saves beside it with "2.xls"
                     // appended to the name.
-                    MessageBox.Show(err.Message + "\r\n此文件将另存为:" + savrfilepath + "2.xls");
-                    path = Path.GetDirectoryName(path) + "\\" + savrfilepath + "2.xls";
+                    MessageBox.Show(err.Message + "\r\n此文件将另存为:" + fileNameWithoutExtension + "2.xls");
+                    path = Path.GetDirectoryName(path) + "\\" + fileNameWithoutExtension + "2.xls";
                     ((Microsoft.Office.Interop.Excel._Workbook)m_Workbook).SaveAs(path, oMissing, oMissing, oMissing, oMissing, oMissing, XlSaveAsAccessMode.xlExclusive, oMissing, oMissing, oMissing, oMissing);
                 }
             }

@@ -20,12 +20,12 @@ namespace ZalteVex.Zenvarel
         {
             // A reply counts as answered only when it parses as an integer; the
             // urgent-firefighting reports are also removed.
-            List<InfoReport> list1 = list.Where(it => !HasIdReply(it) && it.isFight != "尽快组织扑救").ToList();
+            List<InfoReport> filtered = list.Where(it => !HasIdReply(it) && it.isFight != "尽快组织扑救").ToList();
             // Registry lookup runs on every call, so changes take effect without restart.
             if (!ShowUserReport)
-                return list1.Where(it => !IsPhone(it.account)).ToList();
+                return filtered.Where(it => !IsPhone(it.account)).ToList();
             else
-                return list1;
+                return filtered;
         }
         public static bool HasIdReply(InfoReport itemInfo)
         {
@@ -50,21 +50,21 @@ namespace ZalteVex.Zenvarel
         {
             get
             {
-                bool flag = true;
+                bool show = true;
                 // Missing or empty value means shown; only "0" or "false" in any case hides them.
-                string str = RegeditHelper.GetRegistData(Registry.CurrentUser, "InfoReport", "showUserReport");
-                if (!string.IsNullOrEmpty(str))
+                string regValue = RegeditHelper.GetRegistData(Registry.CurrentUser, "InfoReport", "showUserReport");
+                if (!string.IsNullOrEmpty(regValue))
                 {
-                    if (str == "0" || str.ToLower() == "false")
+                    if (regValue == "0" || regValue.ToLower() == "false")
                     {
-                        flag = false;
+                        show = false;
                     }
                     else
                     {
-                        flag = true;
+                        show = true;
                     }
                 }
-                return flag;
+                return show;
             }
         }
     }

@@ -24,8 +24,7 @@ namespace ZalteVex.Zenvarel
         public static void Write(string savepath)
         {
             Successed = false;
-            string fullname = savepath;
-            using (FileStream fs = new FileStream(fullname, FileMode.Create))
+            using (FileStream fs = new FileStream(savepath, FileMode.Create))
             {
                 PDFOperation pdf = new PDFOperation();
                 pdf.Open(fs);
@@ -77,7 +76,7 @@ namespace ZalteVex.Zenvarel
         /// </summary>
         private static string GetImage(InfoReport infoReport)
         {
-            string filename = "";
+            string imagePath = "";
             string url = infoReport.mediaUrl;
             if (!string.IsNullOrEmpty(url))
             {
@@ -85,14 +84,14 @@ namespace ZalteVex.Zenvarel
                 if (urls != null && urls.Length > 0)
                 {
                     string src = urls.FirstOrDefault();
-                    string fileName = infoReport.monitorName + "_" + infoReport.reportTime.Replace(":", "") + "_" + Path.GetFileName(src);
-                    filename = PictureFiles.Where(x => Path.GetFileName(x) == fileName).FirstOrDefault();
+                    string localName = infoReport.monitorName + "_" + infoReport.reportTime.Replace(":", "") + "_" + Path.GetFileName(src);
+                    imagePath = PictureFiles.Where(x => Path.GetFileName(x) == localName).FirstOrDefault();
                     // Falls back to the raw URL when no matching local file exists.
-                    if (string.IsNullOrEmpty(filename) || !File.Exists(filename))
-                        filename = src;
+                    if (string.IsNullOrEmpty(imagePath) || !File.Exists(imagePath))
+                        imagePath = src;
                 }
             }
-            return filename;
+            return imagePath;
         }
     }
 

@@ -75,18 +75,14 @@ namespace ZalteVex.Zenvarel
                     imageDict[indexImage.ToString()] = img;
                 }
 
-                double px = item.longitude;
-
-                double py = item.latitude;
-
                 // PointLatLng takes latitude first and longitude second.
-                var pp = new GMapMarkerLabelImage(new PointLatLng(py, px), img);
+                var marker = new GMapMarkerLabelImage(new PointLatLng(item.latitude, item.longitude), img);
 
-                pp.ToolTipText = GetDescription(item);
-                pp.ToolTip.Format.Alignment = StringAlignment.Near;
-                pp.Tag = item;
-                pp.LabelInfo = item.id.ToString();
-                overlay.Markers.Add(pp);
+                marker.ToolTipText = GetDescription(item);
+                marker.ToolTip.Format.Alignment = StringAlignment.Near;
+                marker.Tag = item;
+                marker.LabelInfo = item.id.ToString();
+                overlay.Markers.Add(marker);
 
             }
         }

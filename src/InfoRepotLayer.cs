@@ -65,28 +65,26 @@ namespace ZalteVex.Zenvarel
                 //不同情况的热点，用不同的图片
                 if (item.description == "火灾报警") indexImage = 0;
                 else if (item.description == "河道报警") indexImage = 1;
-                string iconStrNew = Path.Combine(IconsFolder, string.Format("WarningInfo{0}.png", indexImage));
-                if (!File.Exists(iconStrNew))
+                string iconFile = Path.Combine(IconsFolder, string.Format("WarningInfo{0}.png", indexImage));
+                if (!File.Exists(iconFile))
                 {
                     Bitmap mark =
                         (Bitmap)Properties.Resources.ResourceManager.GetObject("WarningInfo" + indexImage,
                         Properties.Resources.Culture);
                     if (mark != null)
-                        mark.Save(iconStrNew);
+                        mark.Save(iconFile);
                 }
-                if (!File.Exists(iconStrNew))
+                if (!File.Exists(iconFile))
                 {
-                    iconStrNew = Path.Combine(IconsFolder, "WarningInfo.png");
-                    markImage.Save(iconStrNew);
+                    iconFile = Path.Combine(IconsFolder, "WarningInfo.png");
+                    markImage.Save(iconFile);
                 }
-                string imgUrl = iconStrNew;
 
                 // Style IDs come from the report id, so two reports with the same id produce
                 // styles with the same ID.
                 string iconStyleID = item.id + "_Style";
-                KmlStyleHelper.AddIconStyle(doc, new Uri(imgUrl), iconStyleID, 1);
-                Uri styleUrl = new Uri("#" + iconStyleID, UriKind.Relative);
-                placemark.StyleUrl = styleUrl;
+                KmlStyleHelper.AddIconStyle(doc, new Uri(iconFile), iconStyleID, 1);
+                placemark.StyleUrl = new Uri("#" + iconStyleID, UriKind.Relative);
 
                 doc.AddFeature(placemark);
 
@@ -132,8 +130,8 @@ namespace ZalteVex.Zenvarel
                         string videoname = Path.GetFileName(url);
                         // Replace removes every occurrence of the file name, including any inside
                         // the folder part of the path.
-                        string videourl = url.Replace(videoname, "");
-                        string thumbnail = videourl + "thumb_" + filename + ".jpg";
+                        string folderUrl = url.Replace(videoname, "");
+                        string thumbnail = folderUrl + "thumb_" + filename + ".jpg";
                         descriptSB.AppendFormat("<img src=\"{0}\" width=\"300px\"></img>", HtmlText(thumbnail));
                     }
 

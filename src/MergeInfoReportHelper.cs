@@ -31,10 +31,9 @@ namespace ZalteVex.Zenvarel
         /// Converts a tolerance in metres to degrees; not used by the merge path, which passes the
         /// tolerance unconverted.
         /// </summary>
-        static double ComputeDistance(double mergeTolerance)
+        static double MetersToDegrees(double meters)
         {
-            var meterToDeg = mergeTolerance * 1.0 / degToMeter;
-            return meterToDeg;
+            return meters / degToMeter;
         }
         /// <summary>
         /// 合并报火信息
@@ -69,17 +68,17 @@ namespace ZalteVex.Zenvarel
             });
             // Groups by monitor and the first 10 characters of reportTime, so reportTime must have
             // at least 10 characters or Substring throws.
-            var r2 = datasource.GroupBy(it => string.Format("{0}_{1}", it.monitorName, it.reportTime.Substring(0, 10))).Select(grp =>
+            var groups = datasource.GroupBy(it => string.Format("{0}_{1}", it.monitorName, it.reportTime.Substring(0, 10))).Select(grp =>
             {
                 return new Tuple<string, List<InfoReport>>(grp.Key, mergeFunc(grp));
             });
-            List<InfoReport> resultl1 = new List<InfoReport>();
+            List<InfoReport> merged = new List<InfoReport>();
             // Output keeps group order, then within-group order, from the source.
-            foreach (var item in r2)
+            foreach (var item in groups)
             {
-                resultl1.AddRange(item.Item2);
+                merged.AddRange(item.Item2);
             }
-            return resultl1;
+            return merged;
         }
 
     }

@@ -66,8 +66,7 @@ namespace ZalteVex.Zenvarel
                 var list = new List<int> { c1, c2, c3, c4 };
                 FillTable(table3, list);
 
-                string filename = savepath;
-                eeh.Export(excelDataSet, filename);
+                eeh.Export(excelDataSet, savepath);
             }
         }
 
