@@ -25,7 +25,7 @@ namespace ZalteVex.Zenvarel.Service
             // The request runs on a thread-pool task and returns at once; the result arrives only
             // through GetEntitiesEvent, raised on that worker thread, so Forms handlers must
             // marshal to the UI thread.
-            Task task = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 QueryResultInfo<AreaCodeInfo> info = RestSharpHelper.ExecuteJsonForPost<QueryResultInfo<AreaCodeInfo>>(m_Url, getEntitiesSource, new
                 {

@@ -26,9 +26,9 @@ namespace ZalteVex.Zenvarel.Service
 
         public BaseService()
         {
-            var serverUrl = ApplicationConfigHelper.GetValueByKey("ZenvarelIp");
-            if (serverUrl != null)
-                m_Server = serverUrl;
+            var serverIp = ApplicationConfigHelper.GetValueByKey("ZenvarelIp");
+            if (serverIp != null)
+                m_Server = serverIp;
 
             try
             {

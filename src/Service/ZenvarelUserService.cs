@@ -24,7 +24,7 @@ namespace ZalteVex.Zenvarel.Service
         {
             // Sends onlineType 0 and raises GetEntitiesEvent, separate from the online query's
             // event.
-            Task task = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 QueryResultInfo<ZenvarelUserInfo> info;
                 try
@@ -57,7 +57,7 @@ namespace ZalteVex.Zenvarel.Service
         /// <param name="onlineType">是否在线</param>
         public void GetEntities(string areaCode,int onlineType= 1)
         {
-            Task task = Task.Factory.StartNew(() =>
+            Task.Factory.StartNew(() =>
             {
                 QueryResultInfo<ZenvarelUserInfo> info;
                 try

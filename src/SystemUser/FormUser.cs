@@ -59,15 +59,15 @@ namespace ZalteVex.Zenvarel.SystemUser
             {
                 if (e != null)
                 {
-                    UserServiceResultInfo m_UserResultInfo = JsonHelper.JSONToObject<UserServiceResultInfo>(sender.ToString());
-                    if (m_UserResultInfo.result.code == 0)
+                    UserServiceResultInfo resultInfo = JsonHelper.JSONToObject<UserServiceResultInfo>(sender.ToString());
+                    if (resultInfo.result.code == 0)
                     {
                         MessageBox.Show(this, "修改用户信息成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     }
                     else
                     {
-                        MessageBox.Show(this, m_UserResultInfo.result.desc, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(this, resultInfo.result.desc, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else
@@ -89,15 +89,15 @@ namespace ZalteVex.Zenvarel.SystemUser
             {
                 if (e != null)
                 {
-                    UserServiceResultInfo m_UserResultInfo = JsonHelper.JSONToObject<UserServiceResultInfo>(sender.ToString());
-                    if(m_UserResultInfo.result.code == 0)
+                    UserServiceResultInfo resultInfo = JsonHelper.JSONToObject<UserServiceResultInfo>(sender.ToString());
+                    if(resultInfo.result.code == 0)
                     {
                         MessageBox.Show(this, "添加用户信息成功", "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         this.DialogResult = System.Windows.Forms.DialogResult.OK;
                     }
                     else
                     {
-                        MessageBox.Show(this, m_UserResultInfo.result.desc, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                        MessageBox.Show(this, resultInfo.result.desc, "提示", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     }
                 }
                 else

@@ -237,10 +237,10 @@ namespace ZalteVex.Zenvarel.SystemUser
             string password = tbxPassword.Text.Trim();
             string password_ = tbxPassword_.Text.Trim();
             int role = 1;
-            string s = string.Empty;
+            string roleString = string.Empty;
             if (role != 0)
             {
-                s = this.getRole();
+                roleString = this.getRole();
             }
             if (string.IsNullOrEmpty(account))
             {
@@ -279,19 +279,19 @@ namespace ZalteVex.Zenvarel.SystemUser
                 {
                     if (radioButtonPC.Checked)
                     {
-                        m_UserService.ModifyUserInfo(m_User.id, nickname, password, role, s);
+                        m_UserService.ModifyUserInfo(m_User.id, nickname, password, role, roleString);
                     }
                 }
                 else
                 {
                     if (m_ZenvarelUser != null)
                     {
-                        string pac1 = GetPac();
+                        string pac = GetPac();
                         if (radioButtonMobile.Checked)
                         {
                             var data = new UpdateUserRequest()
                             {
-                                areaCode = pac1,
+                                areaCode = pac,
                                 mobile = account,
                                 realName = nickname,
                                 userType = userType,
@@ -336,16 +336,16 @@ namespace ZalteVex.Zenvarel.SystemUser
                             tbxPassword.Focus();
                             return;
                         }
-                        string pac1 = GetPac();
+                        string pac = GetPac();
                         if (radioButtonPC.Checked)
                         {
-                            m_UserService.AddUser(account, nickname, password, role, s, pac1);
+                            m_UserService.AddUser(account, nickname, password, role, roleString, pac);
                         }
                         else if (radioButtonMobile.Checked)
                         {
                             var data = new AddUserRequest()
                             {
-                                areaCode = pac1,
+                                areaCode = pac,
                                 mobile = account,
                                 realName = nickname,
                                 userType = userType,
@@ -354,7 +354,7 @@ namespace ZalteVex.Zenvarel.SystemUser
                                 password = MD5Helper.md5(password)
                             };
                             bool result;
-                            string str = WebServiceHelper.AddUserHtml(ZalteVex.Utility.JsonHelper.ObjectToJSON(data), out result, account, pac1);
+                            string str = WebServiceHelper.AddUserHtml(ZalteVex.Utility.JsonHelper.ObjectToJSON(data), out result, account, pac);
                             if (result)
                             {
                                 var rst = ZalteVex.Utility.JsonHelper.JSONToObject<WebBaseResponse>(str);
@@ -380,16 +380,15 @@ namespace ZalteVex.Zenvarel.SystemUser
 
         private string GetPac()
         {
-            string pac1 = GlobeHelper.Instance.User.pac;
+            string pac = GlobeHelper.Instance.User.pac;
             if (cbx_country.SelectedIndex > 0)
             {
                 var list = cbx_country.Tag as List<AreaCodeInfo>;
-                foreach (var item in list)
+                foreach (var code in list)
                 {
-                    var code = item;
                     if (code.Name == cbx_country.SelectedItem.ToString())
                     {
-                        pac1 = code.Code;
+                        pac = code.Code;
                         break;
                     }
                 }
@@ -397,18 +396,17 @@ namespace ZalteVex.Zenvarel.SystemUser
             else if (cbx_city.SelectedIndex > 0)
             {
                 var list = cbx_city.Tag as List<AreaCodeInfo>;
-                foreach (var item in list)
+                foreach (var code in list)
                 {
-                    var code = item;
                     if (code.Name == cbx_city.SelectedItem.ToString())
                     {
-                        pac1 = code.Code;
+                        pac = code.Code;
                         break;
                     }
                 }
             }
 
-            return pac1;
+            return pac;
         }
 
         private void SetPac()
@@ -420,9 +418,8 @@ namespace ZalteVex.Zenvarel.SystemUser
             else if (m_User != null)
                 pac = m_User.pac;
             var citys = cbx_city.Tag as List<AreaCodeInfo>;
-            foreach (AreaCodeInfo item in citys)
+            foreach (AreaCodeInfo code in citys)
             {
-                AreaCodeInfo code = item as AreaCodeInfo;
                 if (pac.EndsWith("00") && !pac.EndsWith("0000"))
                 {
                     if (code.Code == pac)
@@ -447,9 +444,8 @@ namespace ZalteVex.Zenvarel.SystemUser
             var countries = cbx_country.Tag as List<AreaCodeInfo>;
             if (countries != null)
             {
-                foreach (AreaCodeInfo item in countries)
+                foreach (AreaCodeInfo code in countries)
                 {
-                    AreaCodeInfo code = item as AreaCodeInfo;
                     if (code.Code == pac)
                     {
                         if (setPacFirstTime)
@@ -498,11 +494,11 @@ namespace ZalteVex.Zenvarel.SystemUser
                 tbxAccount.ReadOnly = true;
                 tbxAccount.Text = m_ZenvarelUser.account;
                 tbxNickname.Text = m_ZenvarelUser.realName;
-                if (m_ZenvarelUser.userType == -1)
+                if (m_ZenvarelUser.userType == UserType.FORESTER)
                     cbxUserType.SelectedIndex = 0;
-                else if (m_ZenvarelUser.userType == 0)
+                else if (m_ZenvarelUser.userType == UserType.NORMAL)
                     cbxUserType.SelectedIndex = 1;
-                else if (m_ZenvarelUser.userType == 1)
+                else if (m_ZenvarelUser.userType == UserType.ADMIN)
                     cbxUserType.SelectedIndex = 2;
                 cbxUserLevel.SelectedIndex = m_ZenvarelUser.level;
                 cbxFireRole.SelectedIndex = m_ZenvarelUser.fireRole;
@@ -522,13 +518,13 @@ namespace ZalteVex.Zenvarel.SystemUser
             {
                 if (!string.IsNullOrEmpty(role))
                 {
-                    string[] ss = role.Split(new char[] { '|' });
-                    for (int i = 0; i < ss.Length; i++)
+                    string[] roleNodes = role.Split(new char[] { '|' });
+                    for (int i = 0; i < roleNodes.Length; i++)
                     {
                         tvRole.Nodes[i].Checked = true;
-                        for (int j = 0; j < ss[i].Length; j++)
+                        for (int j = 0; j < roleNodes[i].Length; j++)
                         {
-                            if (ss[i][j] == '0')
+                            if (roleNodes[i][j] == '0')
                             {
                                 tvRole.Nodes[i].Nodes[j].Checked = false;
                             }
@@ -561,9 +557,9 @@ namespace ZalteVex.Zenvarel.SystemUser
         int userType = 0, fireRole = 1, userLevel = 0;
         private void cbxUserType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (cbxUserType.SelectedIndex == 0) userType = -1;
-            else if (cbxUserType.SelectedIndex == 1) userType = 0;
-            else if (cbxUserType.SelectedIndex == 2) userType = 1;
+            if (cbxUserType.SelectedIndex == 0) userType = UserType.FORESTER;
+            else if (cbxUserType.SelectedIndex == 1) userType = UserType.NORMAL;
+            else if (cbxUserType.SelectedIndex == 2) userType = UserType.ADMIN;
         }
 
         private void tvRole_NodeMouseClick(object sender, TreeNodeMouseClickEventArgs e)
