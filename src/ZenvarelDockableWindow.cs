@@ -111,7 +111,7 @@ namespace ZalteVex.Zenvarel
         /// Gets or sets the (title bar) caption for the dockable window.
         /// </summary>
         private string caption = "人员轨迹管理";
-        public new string Caption
+        public string Caption
         {
             get
             {
@@ -126,7 +126,7 @@ namespace ZalteVex.Zenvarel
         /// <summary>
         /// Gets a unique (string) identifier for the dockable window.
         /// </summary>
-        public new Guid Guid
+        public Guid Guid
         {
             get
             {
@@ -139,7 +139,7 @@ namespace ZalteVex.Zenvarel
         /// <summary>
         /// Gets the user data for the dockable window.
         /// </summary>
-        public new object UserData
+        public object UserData
         {
             get
             {
@@ -151,7 +151,7 @@ namespace ZalteVex.Zenvarel
         /// Returns a value that indicates whether the Panel is open.
         /// </summary>
         /// <returns></returns>
-        public new bool IsVisible()
+        public bool IsVisible()
         {
             return this.Visible;
         }
@@ -160,14 +160,14 @@ namespace ZalteVex.Zenvarel
         /// Shows the window.
         /// </summary>
         /// <param name="Show"></param>
-        public new void Show(bool Show)
+        public void Show(bool Show)
         {
         }
 
         /// <summary>
         /// Gets the handle for the dockable window.
         /// </summary>
-        public new int ChildHWND
+        public int ChildHWND
         {
             get
             {
